@@ -29,7 +29,7 @@ public class UipAchievement : UiDialog, IAchievement
 
 	private IPageHideCallback mPageCallback;
 
-	protected override void Init()
+	public override void Init()
 	{
 	}
 
@@ -56,7 +56,7 @@ public class UipAchievement : UiDialog, IAchievement
 	/// <summary>
 	/// The list is rebuilt on every show and emptied again in OnHide.
 	/// </summary>
-	protected override void OnShow()
+	public override void OnShow()
 	{
 		UipAchievement uipAchievement = this;
 		uipAchievement.CreateAchieveUI();

@@ -95,7 +95,7 @@ public class UipActiveExchange : UiDialogIReadyGo
 	/// Strips newlines and spaces, then shows an error tip when the result is empty or longer than
 	/// 30 characters; the button text is updated either way.
 	/// </summary>
-	private void OnSubmitCdkey(string str)
+	private bool OnSubmitCdkey(string str)
 	{
 		str = str.Replace("\n", string.Empty);
 		str = str.Replace(" ", string.Empty);
@@ -108,6 +108,7 @@ public class UipActiveExchange : UiDialogIReadyGo
 			this.mTips.SetText(string.Empty);
 		}
 		this.mCdkey.SetText(str);
+		return true;
 	}
 
 	public override void AnimCallBack(UiPageAnimationManager.AnimInfo animInfo)

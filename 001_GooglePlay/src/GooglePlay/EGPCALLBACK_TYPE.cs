@@ -1,0 +1,7 @@
+namespace GooglePlay
+{
+    public enum EGPCALLBACK_TYPE
+    {
+        BUY_RESULT,
+    }
+}

@@ -1,0 +1,5 @@
+public class GooglePlayObject
+{
+    public bool pIsInit;
+    public void Purchase(string sku, string payload) { }
+}

@@ -1,0 +1,4 @@
+public partial class HttpClientBase
+{
+    private void Notify_OnHttpResponse(HttpRequest request) { }
+}

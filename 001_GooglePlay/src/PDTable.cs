@@ -1,0 +1,6 @@
+namespace CGUnity
+{
+    public class PDTable
+    {
+    }
+}

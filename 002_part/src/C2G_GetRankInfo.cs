@@ -1,0 +1,3 @@
+public class C2G_GetRankInfo
+{
+}

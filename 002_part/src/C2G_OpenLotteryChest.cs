@@ -1,0 +1,4 @@
+public class C2G_OpenLotteryChest
+{
+    public uint unCoin;
+}

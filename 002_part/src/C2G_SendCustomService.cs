@@ -1,0 +1,5 @@
+public class C2G_SendCustomService
+{
+    public C2G_SendCustomService() { }
+    public C2G_SendCustomService(string content) { }
+}

@@ -1,0 +1,4 @@
+public class C2G_UploadChestWinInfo
+{
+    public void SetMobileNum(string mobile) { }
+}

@@ -1,0 +1,4 @@
+public class CareerChildData
+{
+    public uint mDirectorId;
+}

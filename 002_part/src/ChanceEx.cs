@@ -1,0 +1,4 @@
+public class ChanceEx
+{
+    public static bool HitTarget(int chance) { return default; }
+}

@@ -1,0 +1,4 @@
+public class Character
+{
+    public uint GetCharacterID() { return default; }
+}

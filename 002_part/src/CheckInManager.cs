@@ -1,0 +1,6 @@
+public class CheckInManager : Singleton<CheckInManager>
+{
+    public void UpdateEnterTime() { }
+    public void CheckEnterReward() { }
+    public void CheckLeaveGame() { }
+}

@@ -1,0 +1,4 @@
+public class CraftData
+{
+    public int mCarPrice;
+}

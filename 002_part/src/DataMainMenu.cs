@@ -1,0 +1,4 @@
+public class DataMainMenu
+{
+    public void SetMode(EGameCtrlMode mode) { }
+}

@@ -1,0 +1,5 @@
+public enum EActivityType
+{
+    FirstPay,
+    UnlockGift,
+}

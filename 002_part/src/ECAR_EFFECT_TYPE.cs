@@ -1,0 +1,6 @@
+public enum ECAR_EFFECT_TYPE
+{
+    SpeedUp,
+    SceneSpeedUp,
+    SmallJet,
+}

@@ -1,0 +1,5 @@
+public enum EConvertType
+{
+    Text,
+    TextAndImage,
+}

@@ -1,0 +1,5 @@
+public enum ECurrencyType
+{
+    CT_GoldCoin,
+    CT_Diamond,
+}

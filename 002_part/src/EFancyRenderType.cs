@@ -1,0 +1,6 @@
+public enum EFancyRenderType
+{
+    Top,
+    Center,
+    Bottom,
+}

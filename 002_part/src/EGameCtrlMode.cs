@@ -1,0 +1,6 @@
+public enum EGameCtrlMode
+{
+    NotPlaying,
+    Tutorial,
+    Rank,
+}

@@ -1,0 +1,6 @@
+public enum EGameImageType
+{
+    None,
+    ChatImage,
+    OtherImage,
+}

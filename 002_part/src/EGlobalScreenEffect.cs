@@ -1,0 +1,6 @@
+public enum EGlobalScreenEffect
+{
+    WindLine,
+    ReverseIcon,
+    SmallMapBg,
+}

@@ -1,0 +1,4 @@
+public enum EIAPAction
+{
+    PurchaseGem_Meal_B,
+}

@@ -1,0 +1,4 @@
+public enum EIAPID
+{
+    EIAPID_cb_buyDiamond,
+}

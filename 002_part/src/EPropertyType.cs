@@ -1,0 +1,8 @@
+public enum EPropertyType
+{
+    PropAcc,
+    PropAttack,
+    PropShadow,
+    PropShield,
+    Chest,
+}

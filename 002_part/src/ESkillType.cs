@@ -1,0 +1,4 @@
+public enum ESkillType
+{
+    ST_FreeProp,
+}

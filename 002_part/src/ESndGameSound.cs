@@ -1,0 +1,4 @@
+public enum ESndGameSound
+{
+    Home_Welcome,
+}

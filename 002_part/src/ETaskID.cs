@@ -1,0 +1,4 @@
+public enum ETaskID
+{
+    ETASKID_UseOrBuyTenItems,
+}

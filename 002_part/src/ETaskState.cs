@@ -1,0 +1,5 @@
+public enum ETaskState
+{
+    State_Finish,
+    State_Accepted,
+}

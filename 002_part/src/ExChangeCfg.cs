@@ -1,0 +1,6 @@
+public class ExChangeCfg
+{
+    public int mItemType;
+    public int mInnerId;
+    public string mitemName;
+}

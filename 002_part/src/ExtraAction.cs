@@ -1,0 +1,4 @@
+public class ExtraAction : UiFiniteTimeAction
+{
+    public static ExtraAction Create() { return default; }
+}

@@ -1,0 +1,4 @@
+public class G2C_LotteryChestInfoUnit
+{
+    public string GetInfo() { return default; }
+}

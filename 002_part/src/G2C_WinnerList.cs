@@ -1,0 +1,3 @@
+public class G2C_WinnerList
+{
+}

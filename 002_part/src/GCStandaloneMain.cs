@@ -1,0 +1,4 @@
+public class GCStandaloneMain
+{
+    public void CheckAutoShowUI() { }
+}

@@ -1,0 +1,4 @@
+public class GameClient
+{
+    public void SendData(uint msgType, object msg) { }
+}

@@ -1,0 +1,4 @@
+public class GameCtrlData
+{
+    public void SetObject(string key, object value) { }
+}

@@ -1,0 +1,4 @@
+public class GameParam
+{
+    public static float mCurrentRotio;
+}

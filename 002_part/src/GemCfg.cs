@@ -1,0 +1,4 @@
+public class GemCfg
+{
+    public uint mIAPCode;
+}

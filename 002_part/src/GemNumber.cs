@@ -1,0 +1,4 @@
+public enum GemNumber
+{
+    GEMNUMBER_BUYPROP,
+}

@@ -1,0 +1,5 @@
+public interface IActivity
+{
+    void OnActivityAccepted(ActivityUnit unit);
+    void OnActivityRefreshed(uint waitAcptCnt);
+}

@@ -1,0 +1,6 @@
+public interface IChest
+{
+    void OnRefreshChest();
+    void OnUploadPhoneNum();
+    void OnGiveUpUploadPhoneNum();
+}

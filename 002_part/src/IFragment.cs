@@ -1,0 +1,4 @@
+public interface IFragment
+{
+    void OnChangeFragment(int curCnt);
+}

@@ -1,0 +1,4 @@
+public interface IOwnCar
+{
+    void OnChangeCarCount(int curValue);
+}

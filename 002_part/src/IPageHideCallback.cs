@@ -1,0 +1,5 @@
+public interface IPageHideCallback
+{
+    void OnPageHidden();
+    void OnPageShowed();
+}

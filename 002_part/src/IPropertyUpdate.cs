@@ -1,0 +1,4 @@
+public interface IPropertyUpdate
+{
+    void OnChangeProperty(int propType, int count);
+}

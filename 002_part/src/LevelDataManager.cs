@@ -1,0 +1,4 @@
+public class LevelDataManager : Singleton<LevelDataManager>
+{
+    public LevelData GetData(int id) { return default; }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LoaderBase : MonoBehaviour
+{
+    public void Load() { }
+}

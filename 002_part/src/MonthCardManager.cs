@@ -1,0 +1,4 @@
+public class MonthCardManager : Singleton<MonthCardManager>
+{
+    public bool buyMounthCard() { return default; }
+}

@@ -1,0 +1,4 @@
+public class ObjectPreCreator
+{
+    public static void Clear() { }
+}

@@ -1,0 +1,5 @@
+public class PauseManager : Singleton<PauseManager>
+{
+    public void Pause() { }
+    public void Resume() { }
+}

@@ -1,0 +1,4 @@
+public class Player
+{
+    public PlayerCraft GetPlayerCraft() { return default; }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerCamera
+{
+    public Camera GetCamera() { return default; }
+}

@@ -1,0 +1,4 @@
+public class PlayerCraft
+{
+    public void UpdateShadowPos() { }
+}

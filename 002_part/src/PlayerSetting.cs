@@ -1,0 +1,5 @@
+public class PlayerSetting
+{
+    public static void SetShowMMLogo(bool show) { }
+    public static void ReadConfig() { }
+}

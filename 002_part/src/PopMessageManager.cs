@@ -1,0 +1,4 @@
+public class PopMessageManager : Singleton<PopMessageManager>
+{
+    public void PopGiftBag() { }
+}

@@ -1,0 +1,6 @@
+public class RankGameData
+{
+    public int mTotalLap;
+    public bool mUseHinder;
+    public CareerChildData mCCD;
+}

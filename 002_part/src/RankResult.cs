@@ -1,0 +1,5 @@
+public class RankResult
+{
+    public G2C_TopList list;
+    public float getTime;
+}

@@ -1,0 +1,4 @@
+public class SysInfo
+{
+    public static string GetDeviceId() { return default; }
+}

@@ -1,0 +1,5 @@
+public class UITextAlign
+{
+    public UITextAlign() { }
+    public UITextAlign(UITextAlign other) { }
+}

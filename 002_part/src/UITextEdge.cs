@@ -1,0 +1,4 @@
+public class UITextEdge
+{
+    public bool IsUseEdge() { return default; }
+}

@@ -1,0 +1,4 @@
+public class UiBuyGem : UiControl
+{
+    public bool OnButtonClick(UiButton button) { return default; }
+}

@@ -1,0 +1,5 @@
+public class UiBuyMouthCard : UiControl
+{
+    public UiButton mClickBtn;
+    public void RefreshUI() { }
+}

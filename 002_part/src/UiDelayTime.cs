@@ -1,0 +1,4 @@
+public class UiDelayTime : UiIntervalAction
+{
+    public static UiDelayTime Create(float duration) { return default; }
+}

@@ -1,0 +1,5 @@
+public class UiDialog : UiPage
+{
+    public virtual void ShowWithCallback(IPageHideCallback pageCallback) { }
+    public void CloseModal() { }
+}

@@ -1,0 +1,4 @@
+public class UiEaseBounceOut : UiIntervalAction
+{
+    public static UiEaseBounceOut Create(UiIntervalAction action) { return default; }
+}

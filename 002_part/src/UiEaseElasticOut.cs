@@ -1,0 +1,4 @@
+public class UiEaseElasticOut : UiIntervalAction
+{
+    public static UiEaseElasticOut Create(UiIntervalAction action, float period) { return default; }
+}

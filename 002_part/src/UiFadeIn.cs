@@ -1,0 +1,4 @@
+public class UiFadeIn : UiIntervalAction
+{
+    public static UiFadeIn Create(float duration) { return default; }
+}

@@ -1,0 +1,4 @@
+public class UiFadeOut : UiIntervalAction
+{
+    public static UiFadeOut Create(float duration) { return default; }
+}

@@ -1,0 +1,6 @@
+public class UiFancyButton : UiButton
+{
+    public UiFancyButton() { }
+    public UiFancyLabel mContext;
+    public UiFancyButton(UiFancyButton other) { }
+}

@@ -1,0 +1,4 @@
+public class UiIntervalAction : UiFiniteTimeAction
+{
+    public bool InitWithDuration(float duration) { return default; }
+}

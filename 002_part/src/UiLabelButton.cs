@@ -1,0 +1,5 @@
+public class UiLabelButton : UiButton
+{
+    public UiLabel mContext;
+    public void SetText(string text) { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UiMoveTo : UiIntervalAction
+{
+    public static UiMoveTo Create(float duration, Vector2 position) { return default; }
+}

@@ -1,0 +1,5 @@
+public class UiNineSlicing
+{
+    public int mLeft;
+    public int mRight;
+}

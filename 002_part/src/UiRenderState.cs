@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class UiRenderState
+{
+    public EventType GetCurEvent() { return default; }
+}

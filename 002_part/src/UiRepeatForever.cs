@@ -1,0 +1,4 @@
+public class UiRepeatForever : UiIntervalAction
+{
+    public static UiRepeatForever Create(UiIntervalAction action) { return default; }
+}

@@ -1,0 +1,4 @@
+public class UiRotateTo : UiIntervalAction
+{
+    public static UiRotateTo Create(float duration, float angle) { return default; }
+}

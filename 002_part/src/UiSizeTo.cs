@@ -1,0 +1,4 @@
+public class UiSizeTo : UiIntervalAction
+{
+    public static UiSizeTo Create(float duration, float width, float height) { return default; }
+}

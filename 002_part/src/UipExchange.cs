@@ -1,0 +1,4 @@
+public class UipExchange : UiPage
+{
+    public void SetupDialog(CallSysDialog dialog) { }
+}

@@ -1,0 +1,4 @@
+public class UipMouthSignIn : UiPage
+{
+    public void SetPageHideCallBack(IPageHideCallback callback) { }
+}

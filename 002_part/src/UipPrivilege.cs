@@ -1,0 +1,4 @@
+public class UipPrivilege : UiPage
+{
+    public void SetupDialog(CallSysDialog dialog) { }
+}

@@ -1,0 +1,4 @@
+public class UipPromotePage : UiPage
+{
+    public void SetContent(string content) { }
+}

@@ -1,0 +1,4 @@
+public class UipStations : UiPage
+{
+    public void FlushGetAward() { }
+}

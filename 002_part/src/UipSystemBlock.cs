@@ -1,0 +1,4 @@
+public class UipSystemBlock : UiPage
+{
+    public void BeginHide() { }
+}

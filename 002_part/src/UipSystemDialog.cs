@@ -1,0 +1,4 @@
+public class UipSystemDialog : UiPage
+{
+    public void SetupDialog(CallSysDialog dialog, int type) { }
+}

@@ -1,0 +1,4 @@
+public class UipTextDialog : UiPage
+{
+    public void SetupDialog(CallSysDialog dialog) { }
+}

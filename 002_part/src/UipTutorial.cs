@@ -1,0 +1,4 @@
+public class UipTutorial : UiPage
+{
+    public void SetupPage(string text, int nextStep) { }
+}

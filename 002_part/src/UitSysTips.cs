@@ -1,0 +1,4 @@
+public class UitSysTips : UiPage
+{
+    public void SetupTips(string text, EToastType type, float time) { }
+}

@@ -1,0 +1,4 @@
+public class UnityRenderer
+{
+    public void DoRender() { }
+}

@@ -1,0 +1,4 @@
+public class UnityTexture
+{
+    public static void InitShader() { }
+}

@@ -1,0 +1,6 @@
+public class UserUnit
+{
+    public string mMobileNum;
+    public string mCharName;
+    public uint mBestScore;
+}

@@ -1,0 +1,1 @@
+public delegate bool __DialogCallback__(object obj);

@@ -1,0 +1,6 @@
+namespace Boo.Lang
+{
+    public class Builtins
+    {
+    }
+}

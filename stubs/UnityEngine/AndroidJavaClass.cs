@@ -1,0 +1,8 @@
+namespace UnityEngine
+{
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass() { }
+        public AndroidJavaClass(string className) { }
+    }
+}

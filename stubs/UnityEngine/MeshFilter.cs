@@ -1,0 +1,7 @@
+namespace UnityEngine
+{
+    public class MeshFilter : Component
+    {
+        public Mesh mesh { get; set; }
+    }
+}

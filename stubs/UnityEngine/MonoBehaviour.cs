@@ -1,0 +1,9 @@
+using System.Collections;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        public void StartCoroutine(IEnumerator routine) { }
+    }
+}

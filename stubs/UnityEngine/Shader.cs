@@ -1,0 +1,7 @@
+namespace UnityEngine
+{
+    public class Shader : Object
+    {
+        public static Shader Find(string name) { return default; }
+    }
+}

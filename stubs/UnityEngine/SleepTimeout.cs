@@ -1,0 +1,7 @@
+namespace UnityEngine
+{
+    public class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+}

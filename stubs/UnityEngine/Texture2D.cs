@@ -1,0 +1,6 @@
+namespace UnityEngine
+{
+    public class Texture2D : Texture
+    {
+    }
+}

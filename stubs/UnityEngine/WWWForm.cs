@@ -1,0 +1,7 @@
+namespace UnityEngine
+{
+    public class WWWForm
+    {
+        public void AddField(string fieldName, string value) { }
+    }
+}
