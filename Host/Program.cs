@@ -1,17 +1,30 @@
 using System;
+using System.Diagnostics;
+using System.Threading;
 using UnityEngine;
 
 // The start: does the engine's part and no more. Creates the game root and the UiCommunicator
-// object, then runs frames at 60 per second for the count given on the command line.
+// object, then runs frames at 60 per second for the count given on the command line (default 300).
+// The game's log goes to standard output.
 public static class Program
 {
     public static int Main(string[] args)
     {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 300;
+        const float frameTime = 1f / 60f;
+
         new GameObject("HotBloodRacing").AddComponent<HotBloodRacing>();
         new GameObject("UiCommunicator").AddComponent<UiCommunicator>();
+
+        Stopwatch clock = Stopwatch.StartNew();
         for (int i = 0; i < frames; i++)
-            Engine.Frame(1f / 60f);
+        {
+            Engine.Frame(frameTime);
+            int wait = (int)((i + 1) * frameTime * 1000 - clock.ElapsedMilliseconds);
+            if (wait > 0)
+                Thread.Sleep(wait);
+        }
+        Console.Out.Flush();
         return 0;
     }
 }

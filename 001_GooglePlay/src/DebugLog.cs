@@ -2,7 +2,18 @@ using System;
 
 public class DebugLog
 {
-    public static void Error(object msg) { }
-    public static void Error(Type type, object msg) { }
-    public static void Log(object msg) { }
+    public static void Error(object msg)
+    {
+        UnityEngine.Debug.LogError(msg);
+    }
+
+    public static void Error(Type type, object msg)
+    {
+        UnityEngine.Debug.LogError(type.Name + ": " + msg);
+    }
+
+    public static void Log(object msg)
+    {
+        UnityEngine.Debug.Log(msg);
+    }
 }

@@ -1,4 +1,16 @@
+/// <summary>
+/// The notify part of the Http client.
+/// </summary>
 public partial class HttpClientBase
 {
-    private void Notify_OnHttpResponse(HttpRequest request) { }
+    /// <summary>
+    /// Tells every registered notify of a request that has no callback of its own.
+    /// </summary>
+    private void Notify_OnHttpResponse(HttpRequest request)
+    {
+        for (int i = 0; i < mNotifyList.Count; ++i)
+        {
+            mNotifyList[i].OnHttpResponse(request);
+        }
+    }
 }

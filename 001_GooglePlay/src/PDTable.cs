@@ -1,6 +1,9 @@
 namespace CGUnity
 {
-    public class PDTable
+    /// <summary>
+    /// Parameter table of the CGUnity library: the ParamTable of this project.
+    /// </summary>
+    public class PDTable : ParamTable
     {
     }
 }

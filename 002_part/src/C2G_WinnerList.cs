@@ -1,3 +1,4 @@
+// 请求领奖名单
 public class C2G_WinnerList
 {
 }

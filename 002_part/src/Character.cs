@@ -1,4 +1,14 @@
+/// <summary>
+/// One character of the character table, with its skill.
+/// </summary>
 public class Character
 {
-    public uint GetCharacterID() { return default; }
+    public uint mID;
+    public ESkillType mSkillType;
+    public float mSkillRatio;
+
+    public uint GetCharacterID()
+    {
+        return mID;
+    }
 }

@@ -1,4 +1,18 @@
+/// <summary>
+/// What the main menu chose for the next match: its game mode (GameCtrlManager.BeginNewMatch
+/// starts the match in this mode).
+/// </summary>
 public class DataMainMenu
 {
-    public void SetMode(EGameCtrlMode mode) { }
+    private EGameCtrlMode mMode = EGameCtrlMode.NotPlaying;
+
+    public void SetMode(EGameCtrlMode mode)
+    {
+        mMode = mode;
+    }
+
+    public EGameCtrlMode GetMode()
+    {
+        return mMode;
+    }
 }

@@ -1,3 +1,4 @@
+// Task data kinds; the sub type tells them apart further (currency 1 gold / 2 gems, prop id, task id).
 public enum ETaskDataType
 {
     DT_Special_FTT,

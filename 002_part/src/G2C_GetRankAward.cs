@@ -1,8 +1,21 @@
+// 大赛奖励回复：现钞、钻石、道具（外部ID与数量，按兑换表换算）
 public class G2C_GetRankAward
 {
     public uint unAwardCoin;
     public uint unAwardDiamond;
-    public uint[] caItemID;
-    public uint[] caItemCnt;
-    public string GetGiftName() { return default; }
+    public uint[] caItemID = new uint[0];
+    public uint[] caItemCnt = new uint[0];
+    private string mGiftName = string.Empty;
+
+    public G2C_GetRankAward() { }
+
+    public G2C_GetRankAward(string giftName)
+    {
+        mGiftName = giftName;
+    }
+
+    public string GetGiftName()
+    {
+        return mGiftName;
+    }
 }

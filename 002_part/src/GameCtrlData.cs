@@ -1,4 +1,6 @@
-public class GameCtrlData
+/// <summary>
+/// The data a match starts with, by name (e.g. "Rank" -> RankGameData).
+/// </summary>
+public class GameCtrlData : ParamTable
 {
-    public void SetObject(string key, object value) { }
 }

@@ -1,4 +1,8 @@
+/// <summary>
+/// Gem prices.
+/// </summary>
 public enum GemNumber
 {
-    GEMNUMBER_BUYPROP,
+    // A pack of PlayerInfoManager.BUY_PROP_COUNT props bought with gems during a race.
+    GEMNUMBER_BUYPROP = 20,
 }

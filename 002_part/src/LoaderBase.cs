@@ -1,6 +1,15 @@
 using UnityEngine;
 
+/// <summary>
+/// Sits on a scene's entry object ("MainMenuLoader"); the root calls Load once it has started every
+/// subsystem. Load runs once.
+/// </summary>
 public class LoaderBase : MonoBehaviour
 {
-    public void Load() { }
+    private bool mLoaded = false;
+
+    public void Load()
+    {
+        mLoaded = true;
+    }
 }

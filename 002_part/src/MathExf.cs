@@ -1,4 +1,10 @@
+using System;
+
 public class MathExf
 {
-    public static float EaseInExpo(float start, float end, float value) { return default; }
+    // Exponential ease-in from start to end as value goes 0..1.
+    public static float EaseInExpo(float start, float end, float value)
+    {
+        return (end - start) * (float)Math.Pow(2, 10 * (value - 1)) + start;
+    }
 }

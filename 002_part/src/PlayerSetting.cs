@@ -1,5 +1,18 @@
+/// <summary>
+/// Player-facing switches: whether the operator logo shows (the device side turns it off).
+/// ReadConfig restores the defaults at start.
+/// </summary>
 public class PlayerSetting
 {
-    public static void SetShowMMLogo(bool show) { }
-    public static void ReadConfig() { }
+    private static bool mShowMMLogo = true;
+
+    public static void SetShowMMLogo(bool show)
+    {
+        mShowMMLogo = show;
+    }
+
+    public static void ReadConfig()
+    {
+        mShowMMLogo = true;
+    }
 }

@@ -1,3 +1,4 @@
+// A task in the player's bag: progress and state of one task of the task table.
 public class Task
 {
     public uint mID;

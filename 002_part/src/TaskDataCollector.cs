@@ -1,3 +1,7 @@
+/// <summary>
+/// Gathers the player's deeds that tasks count (currency bought or used, props bought) and hands
+/// them to the task manager.
+/// </summary>
 public class TaskDataCollector
 {
     private static TaskDataCollector mInstance = null;
@@ -6,5 +10,9 @@ public class TaskDataCollector
         if (mInstance == null) mInstance = new TaskDataCollector();
         return mInstance;
     }
-    public void IncAndSynTaskData(ETaskDataType type, int subType, uint inc) { }
+
+    public void IncAndSynTaskData(ETaskDataType type, int subType, uint inc)
+    {
+        TaskManager.Instance().OnIncTaskData(type, subType, inc);
+    }
 }

@@ -1,4 +1,33 @@
+/// <summary>
+/// Fades the target from its alpha up to 1.
+/// </summary>
+[System.Serializable]
 public class UiFadeIn : UiIntervalAction
 {
-    public static UiFadeIn Create(float duration) { return default; }
+	protected float mStartAlpha;
+
+	public static UiFadeIn Create(float duration)
+	{
+		UiFadeIn ret = new UiFadeIn();
+		ret.InitWithDuration(duration);
+		return ret;
+	}
+
+	public override void StartWithTarget(UiControl target)
+	{
+		base.StartWithTarget(target);
+		mStartAlpha = target.GetAlpha();
+	}
+
+	public override void Update(float deltaTime)
+	{
+		if (mTarget == null)
+			return;
+		mTarget.SetAlpha(mStartAlpha + (1f - mStartAlpha) * deltaTime);
+	}
+
+	public override UiFiniteTimeAction Reverse()
+	{
+		return UiFadeOut.Create(mDuration);
+	}
 }

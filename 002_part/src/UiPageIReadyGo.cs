@@ -6,8 +6,8 @@ public class UiPageIReadyGo : UiPage
     public virtual void ShowExchange() { }
     public virtual void HideRank() { }
     public virtual void ShowRank() { }
-    public virtual bool IsPetBtnActive() { return default; }
-    public virtual bool IsStationsBtnActive() { return default; }
+    public virtual bool IsPetBtnActive() { return false; }
+    public virtual bool IsStationsBtnActive() { return false; }
     public virtual void ShowUnLockPetToast() { }
     public virtual void ShowUnLockStationsToast() { }
     public virtual void UpdateLockPetUi() { }

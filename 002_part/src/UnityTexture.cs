@@ -1,4 +1,7 @@
 public class UnityTexture
 {
-    public static void InitShader() { }
+    // Shaders belong to the engine's renderer; the engine stand-in draws nothing, so none are set up.
+    public static void InitShader()
+    {
+    }
 }

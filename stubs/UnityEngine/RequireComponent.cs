@@ -1,3 +1,4 @@
+// Stand-in for the Unity engine: the RequireComponent attribute (kept, not enforced).
 using System;
 
 namespace UnityEngine

@@ -1,8 +1,0 @@
-namespace UnityEngine
-{
-    public class AndroidJavaClass : AndroidJavaObject
-    {
-        public AndroidJavaClass() { }
-        public AndroidJavaClass(string className) { }
-    }
-}

@@ -1,9 +1,0 @@
-namespace UnityEngine
-{
-    public class AndroidJavaObject
-    {
-        public void Call(string methodName, params object[] args) { }
-        public void CallStatic(string methodName, params object[] args) { }
-        public T GetStatic<T>(string fieldName) { return default; }
-    }
-}

@@ -1,7 +1,0 @@
-namespace UnityEngine
-{
-    public class Behaviour : Component
-    {
-        public bool enabled { get; set; }
-    }
-}

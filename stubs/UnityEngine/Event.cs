@@ -1,8 +1,0 @@
-namespace UnityEngine
-{
-    public class Event
-    {
-        public static Event current { get; }
-        public EventType type { get; set; }
-    }
-}

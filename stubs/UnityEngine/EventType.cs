@@ -1,8 +1,0 @@
-namespace UnityEngine
-{
-    public enum EventType
-    {
-        Repaint,
-        repaint,
-    }
-}

@@ -1,7 +1,0 @@
-namespace UnityEngine
-{
-    public class MeshFilter : Component
-    {
-        public Mesh mesh { get; set; }
-    }
-}

@@ -1,9 +1,0 @@
-using System.Collections;
-
-namespace UnityEngine
-{
-    public class MonoBehaviour : Behaviour
-    {
-        public void StartCoroutine(IEnumerator routine) { }
-    }
-}

@@ -1,9 +1,0 @@
-namespace UnityEngine
-{
-    public class Renderer : Component
-    {
-        public bool enabled { get; set; }
-        public Material material { get; set; }
-        public Material sharedMaterial { get; set; }
-    }
-}

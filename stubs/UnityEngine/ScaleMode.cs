@@ -1,8 +1,0 @@
-namespace UnityEngine
-{
-    public enum ScaleMode
-    {
-        StretchToFill,
-        ScaleToFit,
-    }
-}

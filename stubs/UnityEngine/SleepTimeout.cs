@@ -1,7 +1,0 @@
-namespace UnityEngine
-{
-    public class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-    }
-}

@@ -1,8 +1,0 @@
-namespace UnityEngine
-{
-    public class Texture : Object
-    {
-        public virtual int width { get; }
-        public virtual int height { get; }
-    }
-}

@@ -1,7 +1,0 @@
-namespace UnityEngine
-{
-    public class WWWForm
-    {
-        public void AddField(string fieldName, string value) { }
-    }
-}

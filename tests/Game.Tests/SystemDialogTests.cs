@@ -1,0 +1,232 @@
+using com.unity3d.player;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// System dialogs, toasts, the loading block, the device's dialogs and the back key / process pause,
+/// through SystemCaller and UiCommunicator. The device stand-in answers with what a test gives it.
+/// </summary>
+public class SystemDialogTests : GameTest
+{
+    private object mAnswered;
+
+    // The program's UiCommunicator, except that its last quit (which ends the process) is counted.
+    private class LeaveRecorder : UiCommunicator
+    {
+        public int mQuits;
+        public override void LastQuit() { mQuits++; }
+    }
+
+    private readonly LeaveRecorder mCommunicator;
+
+    public SystemDialogTests()
+    {
+        UnityPlayer.Reset();
+        // As StartGame, with the recorder as the UiCommunicator object.
+        new GameObject("HotBloodRacing").AddComponent<HotBloodRacing>();
+        mCommunicator = new GameObject("UiCommunicator").AddComponent<LeaveRecorder>();
+        Frames(1);
+    }
+
+    public override void Dispose()
+    {
+        UnityPlayer.Reset();
+        UiCommunicator.mWantExit = false;
+        base.Dispose();
+    }
+
+    private static T Page<T>() where T : UiPage
+    {
+        return (T)Singleton<UiManager>.Instance().GetUiPage(typeof(T));
+    }
+
+    private static string Msg(int id)
+    {
+        return GameMessageManager.Instance().GetString(id);
+    }
+
+    // The device presses a key: UnitySendMessage to the UiCommunicator object.
+    private static void DeviceKey(string key)
+    {
+        UnityPlayer.UnitySendMessage("UiCommunicator", "OnSystemKeyPress", key);
+    }
+
+    [Fact]
+    public void WarningDialog_ShowsTexts_OkRunsCallbackWithObject_AndCloses()
+    {
+        CallSysDialog sd = new CallSysDialog();
+        sd.mTitle = "T";
+        sd.mText = "body";
+        sd.mOKText = "fine";
+        sd.mObject = 7;
+        sd.mOKCallBack = obj => { mAnswered = obj; return true; };
+        SystemCaller.Instance().CreateWarningDialog(sd);
+
+        UipSystemDialog dlg = Page<UipSystemDialog>();
+        Assert.True(dlg.IsVisible());
+        Assert.Equal("T", dlg.mTitle.GetText());
+        Assert.Equal("body", dlg.mText.GetText());
+        Assert.Equal("fine", dlg.mOKBtn.mContext.GetText());
+        Assert.False(dlg.mCancelBtn.IsVisible());     // a warning has OK only
+
+        dlg.OnButtonClick(dlg.mOKBtn, 0);
+        Assert.Equal(7, mAnswered);
+        Assert.False(dlg.IsVisible());
+    }
+
+    [Fact]
+    public void OkCallback_MayOpenTheNextDialog()
+    {
+        // WalletManager's exchange dialog opens the age warning from its OK.
+        CallSysDialog next = new CallSysDialog();
+        next.mTitle = "next";
+        CallSysDialog sd = new CallSysDialog();
+        sd.mOKCallBack = obj => { SystemCaller.Instance().CreateWarningDialog(next); return false; };
+        SystemCaller.Instance().CreateSysDialog(sd);
+
+        UipSystemDialog dlg = Page<UipSystemDialog>();
+        dlg.OnButtonClick(dlg.mOKBtn, 0);
+        Assert.True(dlg.IsVisible());
+        Assert.Equal("next", dlg.mTitle.GetText());
+    }
+
+    [Theory]
+    [InlineData(" AB 12\nC", "AB12C", false)]
+    [InlineData("  \n", "", true)]
+    public void CdkeyEditDialog_TypedOnDevice_ReachesTheField(string typed, string key, bool tipShown)
+    {
+        UipActiveExchange page = Page<UipActiveExchange>();
+        page.OnButtonClick(page.mCdkey, 0);
+        Assert.Equal("ShowEditDialog", UnityPlayer.mOpenDialog);
+        Assert.Equal(30, UnityPlayer.mDialogTextLength);
+
+        UnityPlayer.TypeText(typed);
+        Assert.Null(UnityPlayer.mOpenDialog);
+        Assert.Equal(key, page.mCdkey.mContext.GetText());
+        Assert.Equal(tipShown ? Msg(1217) : string.Empty, page.mTips.GetText());
+    }
+
+    [Fact]
+    public void DeviceDialog_WithNoAnswer_StaysOpen_ThenCancelReachesCallback()
+    {
+        CallSysDialog sd = new CallSysDialog();
+        sd.mObject = "x";
+        sd.mCancelCallBack = obj => { mAnswered = obj; return true; };
+        SystemCaller.Instance().CreateNumEditDialog(sd, 6);
+        Frames(3);
+        Assert.Equal("ShowNumEditDialog", UnityPlayer.mOpenDialog);
+        Assert.Null(mAnswered);
+
+        UnityPlayer.PressCancel();
+        Assert.Equal("x", mAnswered);
+        Assert.Null(UnityPlayer.mOpenDialog);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void Toast_ShowsAndGoesAfterItsTime_EvenWhilePaused(bool paused)
+    {
+        if (paused) Singleton<PauseManager>.Instance().Pause();
+        SystemCaller.Instance().CreateToast("hello");          // 3000 ms
+        UitSysTips tips = Page<UitSysTips>();
+        Assert.True(tips.IsVisible());
+        Assert.Equal("hello", tips.mText.GetText());
+
+        Frames(170);
+        Assert.True(tips.IsVisible());
+        Frames(20);
+        Assert.False(tips.IsVisible());
+    }
+
+    [Fact]
+    public void LoadingBlock_HidesItselfAfter35Seconds()
+    {
+        SystemCaller.Instance().CreateLoadingDialog();
+        UipSystemBlock block = Page<UipSystemBlock>();
+        Assert.True(block.IsVisible());
+
+        // SystemCaller.Update counts one fixed step (0.02 s) per call.
+        for (int i = 0; i < 1700; i++) SystemCaller.Instance().Update(1f / 60f);
+        Assert.True(block.IsVisible());
+        for (int i = 0; i < 100; i++) SystemCaller.Instance().Update(1f / 60f);
+        Assert.False(block.IsVisible());
+    }
+
+    [Fact]
+    public void BackKey_InMenu_PausesAndOffersQuit_CancelResumes()
+    {
+        DeviceKey("BACK");
+        UipSystemDialog dlg = Page<UipSystemDialog>();
+        Assert.Equal(0f, Time.timeScale);
+        Assert.True(dlg.IsVisible());
+        Assert.Equal(Msg(1000), dlg.mTitle.GetText());
+        Assert.True(dlg.mCancelBtn.IsVisible());
+
+        dlg.OnButtonClick(dlg.mCancelBtn, 0);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(dlg.IsVisible());
+        Assert.False(UiCommunicator.mWantExit);
+    }
+
+    [Fact]
+    public void BackKey_InMenu_QuitOk_LeavesTheGame_AndTakesNoMoreBackKeys()
+    {
+        DeviceKey("BACK");
+        UipSystemDialog dlg = Page<UipSystemDialog>();
+        dlg.OnButtonClick(dlg.mOKBtn, 0);
+        Assert.True(UiCommunicator.mWantExit);
+        Assert.Equal(1, mCommunicator.mQuits);
+
+        Singleton<PauseManager>.Instance().Resume();
+        DeviceKey("BACK");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(dlg.IsVisible());
+    }
+
+    [Fact]
+    public void BackKey_InMatch_OkAbortsTheMatch_AndResumes()
+    {
+        Singleton<GameCtrlManager>.Instance().GetDataMainMenu().SetMode(EGameCtrlMode.Rank);
+        Assert.True(Singleton<GameCtrlManager>.Instance().BeginNewMatch(new LevelData(), new GameCtrlData()));
+        Assert.Equal(EGameCtrlMode.Rank, Singleton<GameCtrlManager>.Instance().GetCurMode());
+        Assert.IsType<GCStandaloneMain>(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+
+        DeviceKey("BACK");
+        UipSystemDialog dlg = Page<UipSystemDialog>();
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(Msg(1001), dlg.mTitle.GetText());
+
+        dlg.OnButtonClick(dlg.mOKBtn, 0);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(EGameCtrlMode.NotPlaying, Singleton<GameCtrlManager>.Instance().GetCurMode());
+        Assert.Null(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
+        Assert.Equal(0, Application.loadedLevel);
+    }
+
+    [Fact]
+    public void BackKey_InTutorial_IsIgnored()
+    {
+        Singleton<GameCtrlManager>.Instance().GetDataMainMenu().SetMode(EGameCtrlMode.Tutorial);
+        Singleton<GameCtrlManager>.Instance().BeginNewMatch(new LevelData(), new GameCtrlData());
+
+        DeviceKey("BACK");
+        UiCommunicator.Instance().OnProcessPause();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(Page<UipSystemDialog>().IsVisible());
+    }
+
+    [Fact]
+    public void ProcessPause_StopsTime_ProcessResume_RestartsIt()
+    {
+        UiCommunicator.Instance().OnProcessPause();
+        Assert.Equal(0f, Time.timeScale);
+        Frames(2);
+        Assert.Equal(0f, Time.deltaTime);
+
+        UiCommunicator.Instance().OnProcessResume();
+        Frames(1);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Time.deltaTime > 0f);
+    }
+}
