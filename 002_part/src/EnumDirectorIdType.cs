@@ -1,3 +1,6 @@
+/// <summary>
+/// The race directors (CareerChildData.mDirectorId).
+/// </summary>
 public enum EnumDirectorIdType
 {
     RANK,

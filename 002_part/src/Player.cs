@@ -1,4 +1,17 @@
+/// <summary>
+/// A racer; its craft is the car it drives.
+/// </summary>
 public class Player
 {
-    public PlayerCraft GetPlayerCraft() { return default; }
+    private PlayerCraft mCraft;
+
+    public Player(PlayerCraft craft)
+    {
+        mCraft = craft;
+    }
+
+    public PlayerCraft GetPlayerCraft()
+    {
+        return mCraft;
+    }
 }

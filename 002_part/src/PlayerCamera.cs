@@ -1,6 +1,19 @@
 using UnityEngine;
 
+/// <summary>
+/// The camera that shows the player's race; screen effects are drawn over it.
+/// </summary>
 public class PlayerCamera
 {
-    public Camera GetCamera() { return default; }
+    private Camera mCamera;
+
+    public PlayerCamera(Camera camera)
+    {
+        mCamera = camera;
+    }
+
+    public Camera GetCamera()
+    {
+        return mCamera;
+    }
 }

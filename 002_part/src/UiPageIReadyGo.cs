@@ -1,3 +1,7 @@
+/// <summary>
+/// The page kind of the home page: the hooks UipHome overrides (its own show/refresh calls and the
+/// managers' notifications); each does nothing here.
+/// </summary>
 public class UiPageIReadyGo : UiPage
 {
     public virtual void OnChangeCarCount(int curValue) { }

@@ -1,4 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Draws one mesh with one material, from the post-render of the camera that holds the effect.
+/// </summary>
 public class UnityRenderer
 {
-    public void DoRender() { }
+    private Mesh mMesh;
+    private Material mMaterial;
+
+    /// <summary>
+    /// A plane with the texture at texturePath, drawn with the named shader.
+    /// </summary>
+    public void Create(string shaderName, string texturePath)
+    {
+        mMaterial = new Material(Shader.Find(shaderName));
+        mMaterial.hideFlags = HideFlags.DontSave;
+        mMaterial.SetTexture("_MainTex", ObjectLoader.LoadTexture2D(texturePath));
+        mMesh = MeshCreater.CreatePlane();
+    }
+
+    public Material GetMaterial()
+    {
+        return mMaterial;
+    }
+
+    public void DoRender()
+    {
+        if (!mMesh || !mMaterial)
+            return;
+
+        // Drawing: mMaterial.SetPass(0), then Graphics.DrawMeshNow(mMesh, ...); the engine
+        // stand-in has neither yet.
+    }
 }

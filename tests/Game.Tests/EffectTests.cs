@@ -1,0 +1,178 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Screen effects over the player camera, mirrors and car effects, as the game root ticks them.
+/// </summary>
+public class EffectTests : GameTest
+{
+    // The camera refresh of a paused frame (the root's OnPauseLateUpdate) registers the player camera.
+    private static void PausedFrame()
+    {
+        Time.timeScale = 0f;
+        Frames(1);
+        Time.timeScale = 1f;
+    }
+
+    // The stand-in Material has no GetColor yet: read the value SetColor kept.
+    private static Color ColorOf(Material material)
+    {
+        FieldInfo field = typeof(Material).GetField("mProperties", BindingFlags.Instance | BindingFlags.NonPublic);
+        return (Color)((Dictionary<string, object>)field.GetValue(material))["_Color"];
+    }
+
+    [Fact]
+    public void GlobalEffect_ShownOnceInPlayerCamera_HiddenRemoved_SceneChangeClearsTheCameras()
+    {
+        StartGame();
+        Frames(1);
+        ScreenEffectManager manager = ScreenEffectManager.Instance();
+        Assert.Null(manager.ShowEffectInPlayerCamera(EGlobalScreenEffect.WindLine));
+
+        PausedFrame();
+        Camera camera = CameraManager.Instance().GetPlayerCamera().GetCamera();
+        ScreenCamera screen = manager.GetScreenCamera(camera);
+        ScreenEffect effect = manager.ShowEffectInPlayerCamera(EGlobalScreenEffect.WindLine);
+        Assert.IsType<SEWindLine>(effect);
+        Assert.Same(effect, manager.ShowEffectInPlayerCamera(EGlobalScreenEffect.WindLine));
+        Frames(3);
+        Assert.True(effect.IsLive());
+
+        manager.HideEffectInPlayerCamera(EGlobalScreenEffect.WindLine);
+        Assert.False(screen.ContainEffect(effect));
+        Assert.False(effect.IsLive());
+
+        Application.LoadLevel(1);
+        Assert.True(camera);
+        Assert.Null(manager.GetScreenCamera(camera));
+        Assert.Null(manager.ShowEffectInPlayerCamera(EGlobalScreenEffect.WindLine));
+
+        PausedFrame();
+        Assert.Same(effect, manager.ShowEffectInPlayerCamera(EGlobalScreenEffect.WindLine));
+        Assert.True(manager.GetScreenCamera(camera).ContainEffect(effect));
+        Assert.True(effect.IsLive());
+        Assert.Equal(0, Debug.errorCount);
+    }
+
+    [Theory]
+    [InlineData(true, false)]
+    [InlineData(false, true)]
+    public void LimitedEffect_DiesAfterItsTime_LeavesTheCameraWhenAutoDeleted(bool autoDelete, bool staysListed)
+    {
+        StartGame();
+        PausedFrame();
+        ScreenEffect effect = ScreenEffectManager.Instance().ShowEffectInPlayerCamera(EGlobalScreenEffect.ReverseIcon);
+        effect.SetLifeType(EScreenEffectLife.LimitTime);
+        effect.SetLifeTime(0.1f);
+        effect.SetAutoDelete(autoDelete);
+
+        Frames(3);
+        Assert.True(effect.IsLive());
+        Frames(5);
+
+        Assert.False(effect.IsLive());
+        ScreenCamera screen = ScreenEffectManager.Instance().GetScreenCamera(CameraManager.Instance().GetPlayerCamera().GetCamera());
+        Assert.Equal(staysListed, screen.ContainEffect(effect));
+    }
+
+    [Fact]
+    public void Mirror_RefusedWhenRenderTexturesAreOff()
+    {
+        PlayerSettingsManager.Instance().SetInt("QualityLevel", (int)QualitySettingManager.EQualityLevel.Middle);
+        StartGame();
+        new GameObject("Water");
+
+        Assert.False(QualitySettingManager.Instance().IsUseRenderTexture());
+        Assert.Null(MirrorManager.Instance().CreateMirrorObject(256, "Water", 4));
+        Assert.Null(GameObject.Find("MirrorCameraWater"));
+    }
+
+    [Fact]
+    public void Mirror_MadeOnTheScenePlane_ReleasedThroughTheManager()
+    {
+        StartGame();
+        GameObject plane = new GameObject("Water");
+
+        Assert.Null(MirrorManager.Instance().CreateMirrorObject(256, "NoSuchPlane", 4));
+        MirrorObject mirror = MirrorManager.Instance().CreateMirrorObject(256, "Water", 4);
+        Assert.NotNull(mirror);
+        MirrorBehaviour behaviour = plane.GetComponent<MirrorBehaviour>();
+        Assert.Same(mirror, behaviour.mMirrorObject);
+        Assert.Equal("FX/Mirror", plane.GetComponent<MeshRenderer>().material.shader.name);
+        Assert.NotNull(GameObject.Find("MirrorCameraWater"));
+
+        MirrorManager.Instance().ReleaseObject(mirror);
+        Frames(1);
+
+        Assert.Null(plane.GetComponent<MirrorBehaviour>());
+        Assert.Null(plane.GetComponent<MeshFilter>().mesh);
+        Assert.Null(GameObject.Find("MirrorCameraWater"));
+        Assert.True(plane);
+    }
+
+    [Fact]
+    public void SpeedUpEffect_ShowsFadesInLivesItsTimeAndHides()
+    {
+        StartGame();
+        GameObject native = new GameObject("SpeedUp");
+        GameObject line = new GameObject("Line");
+        line.transform.parent = native.transform;
+        line.AddComponent<LineRenderer>().material = new Material(Shader.Find("Particles/Additive"));
+        SpeedUpEffect effect = new SpeedUpEffect();
+        effect.SetNative(native);
+        effect.SetShow(false);
+        EffectUnit unit = new EffectUnit { mEffectType = (int)ECAR_EFFECT_TYPE.SpeedUp, mEffects = new CarEffect[] { effect } };
+        CarEffectManager.Instance().AddCarEffect(new CarEffectUnit { mUnits = new EffectUnit[] { unit } });
+        Material material = line.GetComponent<LineRenderer>().material;
+
+        unit.UpdateEffectTime(0.5f);
+        unit.Play();
+        Assert.True(effect.IsShow());
+        Assert.Equal(0f, ColorOf(material).a);
+
+        Frames(6);
+        float alpha = ColorOf(material).a;
+        Assert.InRange(alpha, 0.01f, 0.99f);
+        Frames(6);
+        Assert.True(ColorOf(material).a > alpha);
+
+        Frames(25);
+        Assert.False(effect.IsShow());
+        Assert.False(native.active);
+        Assert.Equal(1f, ColorOf(material).a);
+    }
+
+    [Fact]
+    public void CarEffects_EndWithTheScene()
+    {
+        StartGame();
+        GameObject car = new GameObject("Car");
+        GameObject native = new GameObject("SmallJet");
+        CarEffect effect = new CarEffect();
+        effect.SetNative(native);
+        effect.AttachTo(car.transform);
+        EffectUnit unit = new EffectUnit { mEffectType = (int)ECAR_EFFECT_TYPE.SmallJet, mEffects = new CarEffect[] { effect } };
+        CarEffectManager.Instance().AddCarEffect(new CarEffectUnit { mUnits = new EffectUnit[] { unit } });
+        unit.UpdateEffectTime(10f);
+        unit.Play();
+
+        Application.LoadLevel(1);
+        Frames(2);
+
+        Assert.Null(unit.mEffects);
+        Assert.Equal(0, Debug.errorCount);
+    }
+
+    [Fact]
+    public void MeshCreaterPlane_HasFourVerticesAndTwoTriangles()
+    {
+        Mesh plane = MeshCreater.CreatePlane();
+
+        Assert.Equal(4, plane.vertices.Length);
+        Assert.Equal(4, plane.uv.Length);
+        Assert.Equal(6, plane.triangles.Length);
+        Assert.All(plane.triangles, i => Assert.InRange(i, 0, 3));
+    }
+}

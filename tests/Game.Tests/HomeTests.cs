@@ -1,0 +1,289 @@
+using System;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The home screen (UipHome) driven as the program does: made by UiManager, shown, its buttons
+/// clicked, frames run; with the managers behind its badges, car view, pages and the tutorial.
+/// </summary>
+public class HomeTests : GameTest
+{
+    private static T Page<T>() where T : UiPage
+    {
+        return Singleton<UiManager>.Instance().GetUiPage(typeof(T)) as T;
+    }
+
+    private static UipHome ShowHome()
+    {
+        UipHome home = Page<UipHome>();
+        home.Show();
+        Frames(1);
+        return home;
+    }
+
+    private static string Text(int id)
+    {
+        return GameMessageManager.Instance().GetString(id);
+    }
+
+    private static void Click(UiControl ctrl)
+    {
+        Rect r = ctrl.GetGlobalRect();
+        Engine.QueueEvent(EventType.MouseDown, r.center);
+        Engine.QueueEvent(EventType.MouseUp, r.center);
+        Frames(1);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ShowingHomeFillsTheBadgesAndGiftListAndShowsOnlyABoughtCar(bool selectNotBought)
+    {
+        // A save whose selected car was never bought.
+        if (selectNotBought) PlayerSettingsManager.Instance().SetInt("GarageManager_SelectedCar", 12002);
+        StartGame();
+        PlayerInfoManager.Instance().ChestAddition(3);
+        AchievementCollector.Instance().IncAndSyncAchieveData(EAchvDataType.DT_Victor, 1);
+        WalletManager.Instance().PurchaseMoneyAddition(1000);   // the first purchase: an activity waits
+
+        UipHome home = ShowHome();
+
+        Assert.Equal("3", home.mExtentRightContainer.mChestCount.GetText());
+        Assert.True(home.mExtentRightContainer.mChestBg.IsVisible());
+        // The race won, the chests picked and the gold bought finish achievements (and tasks).
+        Assert.True(AchievementManager.Instance().GetCanAcceptCnt() > 0);
+        Assert.Equal(AchievementManager.Instance().GetCanAcceptCnt().ToString(), home.mExtentDownContainer.mAchievementCount.GetText());
+        Assert.True(home.mExtentDownContainer.mAchievementCountBg.IsVisible());
+        Assert.Equal(TaskManager.Instance().GetCanAcceptCnt().ToString(), home.mExtentDownContainer.mMissionCount.GetText());
+        Assert.Equal(TaskManager.Instance().GetCanAcceptCnt() > 0, home.mExtentDownContainer.mMissionCountBg.IsVisible());
+        Assert.Equal("1", home.mExtentDownContainer.mActivityCnt.GetText());
+        Assert.True(home.mExtentDownContainer.mActivityBg.IsVisible());
+        Assert.True(home.mExtendBg.IsVisible());
+        Assert.True(home.mRaidTip.IsVisible());
+        // No gift bag is on offer: the list and its backdrop stay empty.
+        Assert.Empty(home.mRightPad.mGiftList.GetChildList());
+        Assert.False(home.mRightPad.mBotBg2.IsVisible());
+
+        Assert.Equal(!selectNotBought, home.mCarView.IsVisible());
+        Assert.Equal(selectNotBought ? 0 : 12001, home.mCarView.GetCraftId());
+        Assert.Equal(selectNotBought ? 0 : 1, home.mCarView.GetCharacterId());
+        Assert.Equal(!selectNotBought, home.mCarView.IsCharacterAnimPlaying());
+
+        home.Hide();
+        Assert.Equal(0, home.mCarView.GetCraftId());
+        Assert.Equal(0, Debug.errorCount);
+    }
+
+    [Fact]
+    public void ExtendButtonTogglesBothContainers()
+    {
+        StartGame();
+        UipHome home = ShowHome();
+        Frames(30);
+        Assert.Equal(0f, home.mExtentRightContainer.GetWidth());
+        Assert.Equal(0f, home.mExtentDownContainer.GetHeight());
+
+        home.OnButtonClick(home.mExtendBtn, 0);
+        Frames(30);
+        Assert.Equal(home.mExtentRightContainer.ExtentWidth, home.mExtentRightContainer.GetWidth(), 2);
+        Assert.Equal(home.mExtentDownContainer.ExtentHeight, home.mExtentDownContainer.GetHeight(), 2);
+        Assert.Equal(135f, home.mExtendBtn.mRotation, 2);
+
+        home.OnButtonClick(home.mExtendBtn, 0);
+        Frames(30);
+        Assert.Equal(0f, home.mExtentRightContainer.GetWidth(), 2);
+        Assert.Equal(0f, home.mExtentDownContainer.GetHeight(), 2);
+        Assert.Equal(0f, home.mExtendBtn.mRotation, 2);
+    }
+
+    [Fact]
+    public void ChestButtonOpensTheChestPage()
+    {
+        GameServer server = GameServer.Start(0);
+        try
+        {
+            StartGame();
+            IPManager.Instance().SetServer("127.0.0.1", server.Port);
+            PlayerRankerManager.Instance().SetIMSICode("460001234567890");
+            UipHome home = ShowHome();
+
+            home.OnButtonClick(home.mExtentRightContainer.mChest, 0);
+            for (int i = 0; i < 300 && !Page<UipChest>().IsVisible(); i++)
+            {
+                Frames(1);
+                Thread.Sleep(1);
+            }
+            Assert.True(Page<UipChest>().IsVisible());
+        }
+        finally
+        {
+            Singleton<NetworkManager>.Instance().CloseAllSocket();
+            server.Stop();
+        }
+    }
+
+    // Each of these pages hides the car view while it is open and shows it again when it closes.
+    [Theory]
+    [InlineData("achievement")]
+    [InlineData("signin")]
+    [InlineData("activity")]
+    public void PageButtonOpensItsPageAndHidesTheCarViewUntilItCloses(string which)
+    {
+        StartGame();
+        UipHome home = ShowHome();
+        UiPage page;
+        UiButton close;
+        if (which == "achievement")
+        {
+            home.OnButtonClick(home.mExtentDownContainer.mAchievementBtn, 0);
+            page = Page<UipAchievement>();
+            close = Page<UipAchievement>().mCloseBtn;
+        }
+        else if (which == "signin")
+        {
+            home.OnButtonClick(home.mExtentRightContainer.mSignIn, 0);
+            page = Page<UipMouthSignIn>();
+            close = Page<UipMouthSignIn>().mCloseBtn;
+        }
+        else
+        {
+            home.OnButtonClick(home.mExtentDownContainer.mActivityBtn, 0);
+            page = Page<UipActivity>();
+            close = Page<UipActivity>().mCloseBtn;
+        }
+        Assert.True(page.IsVisible());
+        Assert.False(home.mCarView.IsVisible());
+
+        page.OnButtonClick(close, 0);
+        Frames(30);
+        Assert.False(page.IsVisible());
+        Assert.True(home.mCarView.IsVisible());
+    }
+
+    [Fact]
+    public void AcceptingAWaitingActivityPaysItsRewardAndClearsTheBadge()
+    {
+        StartGame();
+        WalletManager.Instance().PurchaseMoneyAddition(1000);
+        uint gold = WalletManager.Instance().GetCurrMoney();
+        UipHome home = ShowHome();
+        home.OnButtonClick(home.mExtentDownContainer.mActivityBtn, 0);
+        UipActivity page = Page<UipActivity>();
+
+        UiButton first = (UiButton)page.mActivityList.GetChildList()[0];
+        UiButton second = (UiButton)page.mActivityList.GetChildList()[1];
+        page.OnButtonClick(second, 0);                 // not done yet: nothing happens
+        Assert.Equal(1u, ActivityManager.Instance().GetWaitAcceptCount());
+        page.OnButtonClick(first, 0);
+        page.OnButtonClick(page.mActivityList.GetChildList()[0] as UiButton, 0);   // taken once only
+
+        Assert.Equal(gold + 5000, WalletManager.Instance().GetCurrMoney());
+        Assert.Equal(0u, ActivityManager.Instance().GetWaitAcceptCount());
+        Assert.False(home.mExtentDownContainer.mActivityCnt.IsVisible());
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void StationsButtonOpensTheRankingPageOnlyWhenUnlocked(bool unlocked)
+    {
+        StartGame();
+        if (unlocked) CareerManager.Instance().UnLockAllCareer();
+        UipHome home = ShowHome();
+
+        home.OnButtonClick(home.mBottomPad.mStationsBtn, 0);
+
+        Assert.Equal(unlocked, Page<UipStations>().IsVisible());
+        Assert.Equal(!unlocked, home.IsVisible());
+        Assert.Equal(!unlocked, Page<UitSysTips>().IsVisible());
+        if (!unlocked) Assert.Equal(Text(1258), Page<UitSysTips>().mText.GetText());
+    }
+
+    [Theory]
+    [InlineData("garage", typeof(UipCarShop))]
+    [InlineData("driver", typeof(UipCharacter))]
+    [InlineData("raid", typeof(UipRaid))]
+    [InlineData("career", typeof(UipStory))]
+    [InlineData("free", typeof(UipFreeMatch))]
+    [InlineData("pet", typeof(UipPetMain))]
+    public void NavigationButtonHidesHomeAndShowsItsPage(string which, Type pageType)
+    {
+        StartGame();
+        UipHome home = ShowHome();
+        UiButton button = which == "garage" ? home.mBottomPad.mGarageBtn
+            : which == "driver" ? home.mBottomPad.mDriverBtn
+            : which == "raid" ? home.mBottomPad.mRaidBtn
+            : which == "career" ? home.mBottomPad.mCareerBtn
+            : which == "free" ? home.mExtentRightContainer.mFreeModeBtn
+            : home.mBottomPad.mPetBtn;
+        // Pets open with the second race of the career.
+        if (which == "pet") CareerManager.Instance().FinishCareerChild(1, 1);
+
+        home.OnButtonClick(button, 0);
+
+        Assert.False(home.IsVisible());
+        Assert.True(Singleton<UiManager>.Instance().GetUiPage(pageType).IsVisible());
+        // Opening the raid page clears the raid tip for good.
+        Assert.Equal(which != "raid", HomeManager.Instance().IsShowRaidTip());
+    }
+
+    [Fact]
+    public void FirstPlayTutorialTalksAtStep12ThenLeadsToTheGarageAndTheStory()
+    {
+        StartGame();
+        UipHome home = Page<UipHome>();
+        // The layout names the two controls the tutorial points at.
+        home.mBottomPad.mGarageBtn.SetName("CarShop");
+        home.mBottomPad.mGarageBtn.SetRect(new Rect(100, 600, 120, 80));
+        home.mBottomPad.mCareerBtn.SetName("GotoStroy");
+        home.mBottomPad.mCareerBtn.SetRect(new Rect(300, 600, 120, 80));
+        TutorialMaskManager.Instance().GoOnTutorial(12);   // where the race tutorial leaves it
+        UipTutorialMask mask = TutorialMaskManager.Instance().GetUipTutorialMask();
+
+        ShowHome();
+        Frames(90);                                        // the pads ease in
+        UipTutorial talk = Page<UipTutorial>();
+        Assert.True(talk.IsVisible());
+        Assert.Equal(Text(1176), talk.mText.GetText());
+
+        talk.OnButtonClick(talk.mNextBtn, 0);
+        Assert.Equal(13, TutorialMaskManager.Instance().GetCurrStep());
+        Assert.True(mask.IsVisible());
+        Assert.True(mask.ContainGuestControl(home.mBottomPad.mGarageBtn));
+
+        Click(home.mBottomPad.mGarageBtn);                 // through the mask's hole
+        Assert.True(Page<UipCarShop>().IsVisible());
+        Assert.False(mask.IsVisible());
+        Assert.Equal(14, TutorialMaskManager.Instance().GetCurrStep());
+
+        // Back home the car shop's steps are done: step 18 talks and leads to the story button.
+        Page<UipCarShop>().Hide();
+        ShowHome();
+        Frames(90);
+        TutorialMaskManager.Instance().GoOnTutorial(18);
+        Assert.Equal(Text(1179), talk.mText.GetText());
+        talk.OnButtonClick(talk.mNextBtn, 0);
+        Assert.True(mask.ContainGuestControl(home.mBottomPad.mCareerBtn));
+
+        Click(home.mBottomPad.mCareerBtn);
+        Assert.True(Page<UipStory>().IsVisible());
+        Assert.False(mask.IsVisible());
+        Assert.Equal(20, TutorialMaskManager.Instance().GetCurrStep());
+    }
+
+    [Fact]
+    public void AfterTheFirstPlayHomeStartsNoTutorial()
+    {
+        StartGame();
+        PlayerInfoManager.Instance().SetIsFirstInGame(false, true);
+        TutorialMaskManager.Instance().GoOnTutorial(12);
+        UipHome home = ShowHome();
+
+        Assert.False(Page<UipTutorial>().IsVisible());
+        TutorialMaskManager.Instance().GoOnTutorial(13);
+        Assert.False(TutorialMaskManager.Instance().GetUipTutorialMask().IsVisible());
+        home.OnButtonClick(home.mBottomPad.mGarageBtn, 0);
+        Assert.Equal(13, TutorialMaskManager.Instance().GetCurrStep());
+    }
+}
