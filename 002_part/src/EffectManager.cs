@@ -1,3 +1,6 @@
+/// <summary>
+/// Scene effects. Nothing in this project plays one, so a scene change and a tick have nothing to do.
+/// </summary>
 public class EffectManager
 {
     private static EffectManager mInstance = null;

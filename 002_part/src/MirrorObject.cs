@@ -7,7 +7,6 @@ using UnityEngine;
 public class MirrorObject
 {
     private int mRTSize;
-    private GameObject mObject;
     private MirrorBehaviour mBehaviour;
     private Camera mReflectionCamera;
     private Renderer mRenderer;
@@ -28,7 +27,6 @@ public class MirrorObject
 
         MirrorObject mirror = new MirrorObject();
         mirror.mRTSize = rtSize;
-        mirror.mObject = obj;
 
         // The behaviour requires these two (the stand-in does not add required components).
         if (!obj.GetComponent<MeshFilter>())
@@ -63,7 +61,6 @@ public class MirrorObject
         mReflectionCamera = null;
         mBehaviour = null;
         mRenderer = null;
-        mObject = null;
     }
 
     /// <summary>

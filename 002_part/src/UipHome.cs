@@ -67,6 +67,8 @@ public class UipHome : UiPageIReadyGo,
 		AddControl(mExtentDownContainer);
 		
 		AddControl(mBottomPad); //底栏.
+		AddControl(mLeftPad);
+		AddControl(mRightPad);
 		AddControl(mRaidBg);
 		AddControl(mRaidTip);
 		AddControl(mExtentRightContainer.mMailBtn);

@@ -51,6 +51,8 @@ public class GameServer
     private G2C_NoticeMsg mNotice;
     private readonly Random mRandom = new Random();
     private List<KeyValuePair<int, float>> mChestRewards;
+    // Rewards of the mystery gift type, won with code 1015 (the client then asks for a phone number).
+    private readonly HashSet<int> mMysteryRewards = new HashSet<int>();
 
     private TcpListener mListener;
     private Thread mAcceptThread;
@@ -194,7 +196,8 @@ public class GameServer
             player.mChestOpens++;
             int rewardId = DrawChestReward();
             string winDest = "Chest reward " + rewardId + " won on " + DateTime.Today.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
-            replies.Add(Reply(type, 1, new G2C_OpenLotteryChest(request.unCoin - CHEST_COST, winDest, rewardId)));
+            uint code = mMysteryRewards.Contains(rewardId) ? 1015u : 1u;
+            replies.Add(Reply(type, code, new G2C_OpenLotteryChest(request.unCoin - CHEST_COST, winDest, rewardId)));
             break;
         }
         case EClientDataType.CDT_UPLOAD_CHW_INFO:
@@ -338,6 +341,7 @@ public class GameServer
             int.TryParse((string)elem.Attribute("RewardId"), NumberStyles.Integer, CultureInfo.InvariantCulture, out id);
             float.TryParse((string)elem.Attribute("rewardRatio"), NumberStyles.Float, CultureInfo.InvariantCulture, out ratio);
             if (id != 0) mChestRewards.Add(new KeyValuePair<int, float>(id, ratio));
+            if ((string)elem.Attribute("rewardType") == ((int)ERewardType.RT_MysteriGift).ToString()) mMysteryRewards.Add(id);
         }
         return mChestRewards;
     }

@@ -132,26 +132,12 @@ public class HomeTests : GameTest
     {
         StartGame();
         UipHome home = ShowHome();
-        UiPage page;
-        UiButton close;
-        if (which == "achievement")
-        {
-            home.OnButtonClick(home.mExtentDownContainer.mAchievementBtn, 0);
-            page = Page<UipAchievement>();
-            close = Page<UipAchievement>().mCloseBtn;
-        }
-        else if (which == "signin")
-        {
-            home.OnButtonClick(home.mExtentRightContainer.mSignIn, 0);
-            page = Page<UipMouthSignIn>();
-            close = Page<UipMouthSignIn>().mCloseBtn;
-        }
-        else
-        {
-            home.OnButtonClick(home.mExtentDownContainer.mActivityBtn, 0);
-            page = Page<UipActivity>();
-            close = Page<UipActivity>().mCloseBtn;
-        }
+        home.OnButtonClick(which == "achievement" ? home.mExtentDownContainer.mAchievementBtn
+            : which == "signin" ? home.mExtentRightContainer.mSignIn : home.mExtentDownContainer.mActivityBtn, 0);
+        UiPage page = which == "achievement" ? Page<UipAchievement>()
+            : which == "signin" ? Page<UipMouthSignIn>() : (UiPage)Page<UipActivity>();
+        UiButton close = which == "achievement" ? Page<UipAchievement>().mCloseBtn
+            : which == "signin" ? Page<UipMouthSignIn>().mCloseBtn : Page<UipActivity>().mCloseBtn;
         Assert.True(page.IsVisible());
         Assert.False(home.mCarView.IsVisible());
 

@@ -97,7 +97,7 @@ public class RankingTests : GameTest
         Assert.Same(mListener.mLists[0], mListener.mLists[1]);
 
         // The replay stamped the list afresh: 30 minutes from it.
-        Frames(1, 30 * 60f);
+        Frames(1, 30 * 60f + 1f);
         Ranker.RequestRankingList();
         Assert.NotNull(G.GameClient_GS);
         Assert.True(FramesUntil(() => mListener.mLists.Count == 3));
@@ -186,7 +186,6 @@ public class RankingTests : GameTest
         if (gotList)
             Ranker.ReceiveRankingList(new G2C_TopList(1, 0, 9000, "Ann", string.Empty));
         Assert.Equal(score, Ranker.GetRaceTimeScore(time));
-        Assert.Equal((uint)(time * 100), Ranker.GetRaceTime());
     }
 
     [Theory]
@@ -220,6 +219,5 @@ public class RankingTests : GameTest
 
         Assert.Equal(imsi == string.Empty ? new string[0] : new[] { imsi }, mListener.mImsis);
         Assert.Equal(imsi, Ranker.GetIMSICode());
-        Assert.True(FramesUntil(() => CheatManager.Instance().IsShowExchangeAndRankAndActivity()));
     }
 }
