@@ -105,8 +105,7 @@ public class NetworkManager : Singleton<NetworkManager>
             break;
         case EClientDataType.CDT_ACTIVE_EXCHANGE:
             G2C_ActiveExChange gae = NetCodec.DecodeReply<G2C_ActiveExChange>(body, out code);
-            // ActiveExChangeManager (helper "rank") receives it:
-            // ActiveExChangeManager.Instance().ReceiveExchange(gae, code);
+            ActiveExChangeManager.Instance().ReceiveExchange(gae, code);
             break;
         }
     }

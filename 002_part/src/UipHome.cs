@@ -565,6 +565,12 @@ public class UipHome : UiPageIReadyGo,
 		{
 			GamePusherManager.Instance().GameShowPushUnit();
 		}
+		else if (button == mExtentRightContainer.mActiveExchangeBtn)
+		{
+			UipActiveExchange page = (UipActiveExchange)Singleton<UiManager>.Instance().GetUiPage(typeof(UipActiveExchange));
+			if (page && !page.IsVisible())
+				page.SetupPage(string.Empty);
+		}
 		else if (button == mExtentRightContainer.mItemShop)
 		{
 			UipItemShop page = (UipItemShop)Singleton<UiManager>.Instance().GetUiPage(typeof(UipItemShop));
