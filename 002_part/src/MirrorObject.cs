@@ -6,12 +6,9 @@ using UnityEngine;
 /// </summary>
 public class MirrorObject
 {
-    private int mRTSize;
     private MirrorBehaviour mBehaviour;
     private Camera mReflectionCamera;
-    private Renderer mRenderer;
-    private float mClipPlaneOffset;
-    private int mLayer;
+    private RenderTexture mRenderTexture;
 
     /// <summary>
     /// Returns null when the scene has no object at the path.
@@ -26,7 +23,6 @@ public class MirrorObject
         }
 
         MirrorObject mirror = new MirrorObject();
-        mirror.mRTSize = rtSize;
 
         // The behaviour requires these two (the stand-in does not add required components).
         if (!obj.GetComponent<MeshFilter>())
@@ -41,15 +37,17 @@ public class MirrorObject
         GameObject cameraObj = new GameObject("MirrorCamera" + obj.name);
         mirror.mReflectionCamera = cameraObj.AddComponent<Camera>();
         mirror.mReflectionCamera.enabled = false;
+        mirror.mRenderTexture = new RenderTexture(rtSize, rtSize, 16);
         return mirror;
     }
 
     /// <summary>
-    /// The layer of the mirror plane; the reflection camera leaves that layer out.
+    /// Puts the mirror plane on the layer; the reflection camera leaves that layer out.
     /// </summary>
     public void SetObjectLayer(int layer)
     {
-        mLayer = layer;
+        if (mBehaviour)
+            mBehaviour.gameObject.layer = layer;
     }
 
     public void Release()
@@ -58,30 +56,36 @@ public class MirrorObject
             Object.Destroy(mReflectionCamera.gameObject);
         if (mBehaviour)
             Object.Destroy(mBehaviour);
+        if (mRenderTexture)
+            Object.Destroy(mRenderTexture);
         mReflectionCamera = null;
         mBehaviour = null;
-        mRenderer = null;
+        mRenderTexture = null;
     }
 
     /// <summary>
-    /// First visible frame: the reflection camera takes the plane it renders for.
+    /// First visible frame: the reflection camera renders into the texture that the plane's material
+    /// shows as "_ReflectionTex", leaving out the plane's own layer.
     /// </summary>
     public void SetCamera(Renderer renderer, float clipPlaneOffset)
     {
-        mRenderer = renderer;
-        mClipPlaneOffset = clipPlaneOffset;
+        if (!mReflectionCamera)
+            return;
+        mReflectionCamera.targetTexture = mRenderTexture;
+        mReflectionCamera.cullingMask = ~(1 << renderer.gameObject.layer);
+        renderer.sharedMaterial.SetTexture("_ReflectionTex", mRenderTexture);
     }
 
     /// <summary>
-    /// Each frame the plane is seen: the reflection camera renders the scene mirrored in the plane
-    /// (clipped clipPlaneOffset above it) into the reflection texture.
+    /// Each frame the plane is seen: the reflection camera, placed clipPlaneOffset above the plane,
+    /// renders the reflection into the texture.
     /// </summary>
     public void OnWillRenderObject(Renderer renderer, Transform transform, float clipPlaneOffset)
     {
         if (!mReflectionCamera)
             return;
-        // Placing and rendering it needs Transform.position/up, Camera.targetTexture,
-        // cullingMask (~(1 << mLayer)) and Render(), a RenderTexture of mRTSize set as the
-        // material's "_ReflectionTex": not in the engine stand-in yet.
+        // A root object: its local position is its world position.
+        mReflectionCamera.transform.localPosition = transform.position + transform.up * clipPlaneOffset;
+        mReflectionCamera.Render();
     }
 }

@@ -83,12 +83,7 @@ public class PlayerSettingsManager
 
         Dictionary<string, string> result = (merge && defaultVal != null)
             ? new Dictionary<string, string>(defaultVal) : new Dictionary<string, string>();
-        foreach (string pair in text.Split('&'))
-        {
-            int split = pair.IndexOf('=');
-            if (split < 0) continue;
-            result[Uri.UnescapeDataString(pair.Substring(0, split))] = Uri.UnescapeDataString(pair.Substring(split + 1));
-        }
+        ReadPairs(text.Split('&'), result);
         return result;
     }
 
@@ -125,11 +120,17 @@ public class PlayerSettingsManager
     {
         string path = GetFilePath();
         if (!File.Exists(path)) return;
-        foreach (string line in File.ReadAllLines(path))
+        ReadPairs(File.ReadAllLines(path), mValues);
+    }
+
+    // Reads escaped "key=value" items into values; an item without '=' is passed over.
+    private static void ReadPairs(string[] items, Dictionary<string, string> values)
+    {
+        foreach (string item in items)
         {
-            int split = line.IndexOf('=');
+            int split = item.IndexOf('=');
             if (split < 0) continue;
-            mValues[Uri.UnescapeDataString(line.Substring(0, split))] = Uri.UnescapeDataString(line.Substring(split + 1));
+            values[Uri.UnescapeDataString(item.Substring(0, split))] = Uri.UnescapeDataString(item.Substring(split + 1));
         }
     }
 

@@ -54,7 +54,6 @@ public class QualitySettingManager
     /// </summary>
     public void UpdateTextureAnisoLevel()
     {
-        // Applying it needs QualitySettings.anisotropicFiltering (AnisotropicFiltering.Enable at
-        // High, Disable below); the engine stand-in has no QualitySettings yet.
+        QualitySettings.anisotropicFiltering = mLevel == EQualityLevel.High ? AnisotropicFiltering.Enable : AnisotropicFiltering.Disable;
     }
 }

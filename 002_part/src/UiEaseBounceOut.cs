@@ -2,28 +2,14 @@
 /// Runs its action with a bounce ease-out: it reaches the end and bounces back to it.
 /// </summary>
 [System.Serializable]
-public class UiEaseBounceOut : UiIntervalAction
+public class UiEaseBounceOut : UiWrapAction
 {
-	protected UiIntervalAction mInnerAction;
-
 	public static UiEaseBounceOut Create(UiIntervalAction action)
 	{
 		UiEaseBounceOut ret = new UiEaseBounceOut();
 		ret.InitWithDuration(action.GetDuration());
 		ret.mInnerAction = action;
 		return ret;
-	}
-
-	public override void StartWithTarget(UiControl target)
-	{
-		base.StartWithTarget(target);
-		mInnerAction.StartWithTarget(target);
-	}
-
-	public override void Stop()
-	{
-		mInnerAction.Stop();
-		base.Stop();
 	}
 
 	public override void Update(float deltaTime)

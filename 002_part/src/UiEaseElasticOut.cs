@@ -4,9 +4,8 @@ using System;
 /// Runs its action with an elastic ease-out: it overshoots and settles at the end.
 /// </summary>
 [Serializable]
-public class UiEaseElasticOut : UiIntervalAction
+public class UiEaseElasticOut : UiWrapAction
 {
-	protected UiIntervalAction mInnerAction;
 	protected float mPeriod;
 
 	public static UiEaseElasticOut Create(UiIntervalAction action, float period)
@@ -16,18 +15,6 @@ public class UiEaseElasticOut : UiIntervalAction
 		ret.mInnerAction = action;
 		ret.mPeriod = period;
 		return ret;
-	}
-
-	public override void StartWithTarget(UiControl target)
-	{
-		base.StartWithTarget(target);
-		mInnerAction.StartWithTarget(target);
-	}
-
-	public override void Stop()
-	{
-		mInnerAction.Stop();
-		base.Stop();
 	}
 
 	public override void Update(float deltaTime)

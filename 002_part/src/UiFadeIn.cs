@@ -23,7 +23,13 @@ public class UiFadeIn : UiIntervalAction
 	{
 		if (mTarget == null)
 			return;
-		mTarget.SetAlpha(mStartAlpha + (1f - mStartAlpha) * deltaTime);
+		mTarget.SetAlpha(AlphaAt(deltaTime));
+	}
+
+	// The alpha at progress t (0..1).
+	protected virtual float AlphaAt(float t)
+	{
+		return mStartAlpha + (1f - mStartAlpha) * t;
 	}
 
 	public override UiFiniteTimeAction Reverse()

@@ -1,29 +1,19 @@
 /// <summary>
-/// Fades the target from its alpha down to 0.
+/// Fades the target from its alpha down to 0 (a fade-in the other way).
 /// </summary>
 [System.Serializable]
-public class UiFadeOut : UiIntervalAction
+public class UiFadeOut : UiFadeIn
 {
-	protected float mStartAlpha;
-
-	public static UiFadeOut Create(float duration)
+	public static new UiFadeOut Create(float duration)
 	{
 		UiFadeOut ret = new UiFadeOut();
 		ret.InitWithDuration(duration);
 		return ret;
 	}
 
-	public override void StartWithTarget(UiControl target)
+	protected override float AlphaAt(float t)
 	{
-		base.StartWithTarget(target);
-		mStartAlpha = target.GetAlpha();
-	}
-
-	public override void Update(float deltaTime)
-	{
-		if (mTarget == null)
-			return;
-		mTarget.SetAlpha(mStartAlpha * (1f - deltaTime));
+		return mStartAlpha * (1f - t);
 	}
 
 	public override UiFiniteTimeAction Reverse()

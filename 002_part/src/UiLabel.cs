@@ -4,19 +4,16 @@ using UnityEngine;
 /// A line of text in a style (font, colour, alignment).
 /// </summary>
 [System.Serializable]
-public class UiLabel : UiControl
+public class UiLabel : UiStyledText
 {
 	public string mText = string.Empty;
-	public NewStyle mStyle;
 
 	public UiLabel() : base()
 	{
-		mStyle = new NewStyle();
 	}
 
 	public UiLabel(UiLabel other) : base(other)
 	{
-		mStyle = other != null && other.mStyle != null ? new NewStyle(other.mStyle) : new NewStyle();
 		if (other == null)
 			return;
 		mText = other.mText;
@@ -39,8 +36,8 @@ public class UiLabel : UiControl
 
 	protected override void Draw(UiRenderState renderState)
 	{
-		if (renderState.GetCurEvent() == EventType.Repaint && !string.IsNullOrEmpty(mText))
-			UIDraw.DrawText(GetRect(), mText, mStyle._UIFont, mStyle._TextStyle, mStyle._TextAlign, mStyle.IsUseEdge());
+		if (!string.IsNullOrEmpty(mText))
+			DrawText(renderState, mText);
 		base.Draw(renderState);
 	}
 }

@@ -1,15 +1,14 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the target from where it is to a position.
+/// Moves the target from where it is to a position: a move by the offset found when it starts.
 /// </summary>
 [System.Serializable]
-public class UiMoveTo : UiIntervalAction
+public class UiMoveTo : UiMoveBy
 {
 	protected Vector2 mEndPosition;
-	protected Vector2 mStartPosition;
 
-	public static UiMoveTo Create(float duration, Vector2 position)
+	public static new UiMoveTo Create(float duration, Vector2 position)
 	{
 		UiMoveTo ret = new UiMoveTo();
 		ret.InitWithDuration(duration);
@@ -20,15 +19,7 @@ public class UiMoveTo : UiIntervalAction
 	public override void StartWithTarget(UiControl target)
 	{
 		base.StartWithTarget(target);
-		mStartPosition = target.GetPos();
-	}
-
-	public override void Update(float deltaTime)
-	{
-		if (mTarget == null)
-			return;
-		mTarget.SetPos(mStartPosition.x + (mEndPosition.x - mStartPosition.x) * deltaTime,
-			mStartPosition.y + (mEndPosition.y - mStartPosition.y) * deltaTime);
+		mDelta = new Vector2(mEndPosition.x - mStartPosition.x, mEndPosition.y - mStartPosition.y);
 	}
 
 	/// <summary>

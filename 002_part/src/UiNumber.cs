@@ -1,23 +1,17 @@
-using UnityEngine;
-
 /// <summary>
 /// A whole number drawn as text in a style.
 /// </summary>
 [System.Serializable]
-public class UiNumber : UiControl
+public class UiNumber : UiStyledText
 {
-	public NewStyle mStyle;
-
 	protected int mCurValue;
 
 	public UiNumber() : base()
 	{
-		mStyle = new NewStyle();
 	}
 
 	public UiNumber(UiNumber other) : base(other)
 	{
-		mStyle = other != null && other.mStyle != null ? new NewStyle(other.mStyle) : new NewStyle();
 		if (other == null)
 			return;
 		mCurValue = other.mCurValue;
@@ -30,8 +24,7 @@ public class UiNumber : UiControl
 
 	protected override void Draw(UiRenderState renderState)
 	{
-		if (renderState.GetCurEvent() == EventType.Repaint)
-			UIDraw.DrawText(GetRect(), mCurValue.ToString(), mStyle._UIFont, mStyle._TextStyle, mStyle._TextAlign, mStyle.IsUseEdge());
+		DrawText(renderState, mCurValue.ToString());
 		base.Draw(renderState);
 	}
 }

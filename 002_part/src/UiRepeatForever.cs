@@ -2,27 +2,13 @@
 /// Runs its action again each time it ends; never done.
 /// </summary>
 [System.Serializable]
-public class UiRepeatForever : UiIntervalAction
+public class UiRepeatForever : UiWrapAction
 {
-	protected UiIntervalAction mInnerAction;
-
 	public static UiRepeatForever Create(UiIntervalAction action)
 	{
 		UiRepeatForever ret = new UiRepeatForever();
 		ret.mInnerAction = action;
 		return ret;
-	}
-
-	public override void StartWithTarget(UiControl target)
-	{
-		base.StartWithTarget(target);
-		mInnerAction.StartWithTarget(target);
-	}
-
-	public override void Stop()
-	{
-		mInnerAction.Stop();
-		base.Stop();
 	}
 
 	/// <summary>

@@ -1,23 +1,17 @@
-using UnityEngine;
-
 /// <summary>
 /// A race time in seconds shown as "mm:ss.ff".
 /// </summary>
 [System.Serializable]
-public class UiTimeCount : UiControl
+public class UiTimeCount : UiStyledText
 {
-	public NewStyle mStyle;
-
 	protected float mTime;
 
 	public UiTimeCount() : base()
 	{
-		mStyle = new NewStyle();
 	}
 
 	public UiTimeCount(UiTimeCount other) : base(other)
 	{
-		mStyle = other != null && other.mStyle != null ? new NewStyle(other.mStyle) : new NewStyle();
 		if (other == null)
 			return;
 		mTime = other.mTime;
@@ -30,8 +24,7 @@ public class UiTimeCount : UiControl
 
 	protected override void Draw(UiRenderState renderState)
 	{
-		if (renderState.GetCurEvent() == EventType.Repaint)
-			UIDraw.DrawText(GetRect(), TimeHelper.GetMatchTimeString(mTime), mStyle._UIFont, mStyle._TextStyle, mStyle._TextAlign, mStyle.IsUseEdge());
+		DrawText(renderState, TimeHelper.GetMatchTimeString(mTime));
 		base.Draw(renderState);
 	}
 }

@@ -3,17 +3,9 @@
 /// (the dialog's mOKText). OK or Cancel closes it, then runs that callback with the dialog's mObject.
 /// </summary>
 [System.Serializable]
-public class UipExchange : UiPage
+public class UipExchange : UipDialogPage
 {
-	public UiLabel mTitle;
-
-	public UiLabel mText;
-
-	public UiLabelButton mOKBtn;
-
 	public UiButton mCancelBtn;
-
-	private CallSysDialog mCallSysDialog;
 
 	public override void CreateChild()
 	{
@@ -25,10 +17,7 @@ public class UipExchange : UiPage
 
 	public void SetupDialog(CallSysDialog dialog)
 	{
-		mCallSysDialog = dialog;
-		mTitle.SetText(dialog.mTitle);
-		mText.SetText(dialog.mText);
-		mOKBtn.SetText(dialog.mOKText);
+		SetTexts(dialog);
 		ShowModal();
 	}
 
@@ -37,20 +26,9 @@ public class UipExchange : UiPage
 		if (type != 0 || mCallSysDialog == null)
 			return;
 
-		CallSysDialog dialog = mCallSysDialog;
 		if (button == mOKBtn)
-		{
-			mCallSysDialog = null;
-			Hide();
-			if (dialog.mOKCallBack != null)
-				dialog.mOKCallBack(dialog.mObject);
-		}
+			Close(true);
 		else if (button == mCancelBtn)
-		{
-			mCallSysDialog = null;
-			Hide();
-			if (dialog.mCancelCallBack != null)
-				dialog.mCancelCallBack(dialog.mObject);
-		}
+			Close(false);
 	}
 }

@@ -1,31 +1,11 @@
 /// <summary>
 /// The role gift bag's offer page (character 2).
-/// OK orders it (confirmed on this page), Cancel closes the page.
 /// </summary>
 [System.Serializable]
-public class UipGiftRole : UiPage
+public class UipGiftRole : UipGiftBagPage
 {
-    public UiButton mOKBtn;
-    public UiButton mCancelBtn;
-
-    public override void CreateChild()
+    protected override void Order()
     {
-        AddControl(mOKBtn);
-        AddControl(mCancelBtn);
-    }
-
-    public override void OnButtonClick(UiButton button, int type)
-    {
-        if (type != 0) return;
-
-        if (button == mOKBtn)
-        {
-            Hide();
-            PlayerInfoManager.Instance().OrderRoleBag(true);
-        }
-        else if (button == mCancelBtn)
-        {
-            Hide();
-        }
+        PlayerInfoManager.Instance().OrderRoleBag(true);
     }
 }

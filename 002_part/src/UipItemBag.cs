@@ -1,31 +1,11 @@
 /// <summary>
 /// The item gift bag's offer page (25 of each prop).
-/// OK orders it (confirmed on this page), Cancel closes the page.
 /// </summary>
 [System.Serializable]
-public class UipItemBag : UiPage
+public class UipItemBag : UipGiftBagPage
 {
-    public UiButton mOKBtn;
-    public UiButton mCancelBtn;
-
-    public override void CreateChild()
+    protected override void Order()
     {
-        AddControl(mOKBtn);
-        AddControl(mCancelBtn);
-    }
-
-    public override void OnButtonClick(UiButton button, int type)
-    {
-        if (type != 0) return;
-
-        if (button == mOKBtn)
-        {
-            Hide();
-            PlayerInfoManager.Instance().OrderItemBag(true);
-        }
-        else if (button == mCancelBtn)
-        {
-            Hide();
-        }
+        PlayerInfoManager.Instance().OrderItemBag(true);
     }
 }

@@ -3,17 +3,9 @@
 /// an OK button that closes it and runs the dialog's OK callback, if any.
 /// </summary>
 [System.Serializable]
-public class UipPrivilege : UiPage
+public class UipPrivilege : UipDialogPage
 {
-	public UiLabel mTitle;
-
-	public UiLabel mText;
-
 	public UiLabel mExText;
-
-	public UiLabelButton mOKBtn;
-
-	private CallSysDialog mCallSysDialog;
 
 	public override void CreateChild()
 	{
@@ -25,11 +17,8 @@ public class UipPrivilege : UiPage
 
 	public void SetupDialog(CallSysDialog dialog)
 	{
-		mCallSysDialog = dialog;
-		mTitle.SetText(dialog.mTitle);
-		mText.SetText(dialog.mText);
+		SetTexts(dialog);
 		mExText.SetText(dialog.mExText);
-		mOKBtn.SetText(dialog.mOKText);
 		ShowModal();
 	}
 
@@ -38,10 +27,6 @@ public class UipPrivilege : UiPage
 		if (type != 0 || button != mOKBtn || mCallSysDialog == null)
 			return;
 
-		CallSysDialog dialog = mCallSysDialog;
-		mCallSysDialog = null;
-		Hide();
-		if (dialog.mOKCallBack != null)
-			dialog.mOKCallBack(dialog.mObject);
+		Close(true);
 	}
 }

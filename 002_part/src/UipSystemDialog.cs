@@ -1,22 +1,12 @@
-using UnityEngine;
-
 /// <summary>
 /// The game's own system dialog: a title, a text and an OK button, with a Cancel button as well for
 /// kind 0 (CreateSysDialog); kind 1 (alert / warning) shows OK only. A button closes the dialog and
 /// then runs its callback with the dialog's mObject, so a callback may open the next dialog.
 /// </summary>
 [System.Serializable]
-public class UipSystemDialog : UiPage
+public class UipSystemDialog : UipDialogPage
 {
-	public UiLabel mTitle;
-
-	public UiLabel mText;
-
-	public UiLabelButton mOKBtn;
-
 	public UiLabelButton mCancelBtn;
-
-	private CallSysDialog mCallSysDialog;
 
 	public override void CreateChild()
 	{
@@ -28,11 +18,7 @@ public class UipSystemDialog : UiPage
 
 	public void SetupDialog(CallSysDialog dialog, int type)
 	{
-		mCallSysDialog = dialog;
-
-		mTitle.SetText(dialog.mTitle);
-		mText.SetText(dialog.mText);
-		mOKBtn.SetText(dialog.mOKText);
+		SetTexts(dialog);
 		mCancelBtn.SetText(dialog.mCancelText);
 
 		if (type == 0)
@@ -48,20 +34,9 @@ public class UipSystemDialog : UiPage
 		if (type != 0)
 			return;
 
-		CallSysDialog dialog = mCallSysDialog;
 		if (button == mOKBtn)
-		{
-			mCallSysDialog = null;
-			Hide();
-			if (dialog.mOKCallBack != null)
-				dialog.mOKCallBack(dialog.mObject);
-		}
+			Close(true);
 		else if (button == mCancelBtn)
-		{
-			mCallSysDialog = null;
-			Hide();
-			if (dialog.mCancelCallBack != null)
-				dialog.mCancelCallBack(dialog.mObject);
-		}
+			Close(false);
 	}
 }

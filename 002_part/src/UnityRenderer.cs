@@ -29,7 +29,7 @@ public class UnityRenderer
         if (!mMesh || !mMaterial)
             return;
 
-        // Drawing: mMaterial.SetPass(0), then Graphics.DrawMeshNow(mMesh, ...); the engine
-        // stand-in has neither yet.
+        mMaterial.SetPass(0);
+        Graphics.DrawMeshNow(mMesh, Vector3.zero, Quaternion.identity);
     }
 }

@@ -54,6 +54,14 @@ namespace UnityEngine
             Event.current = new Event(EventType.Repaint, Event.current != null ? Event.current.mousePosition : Vector2.zero);
             CallAll("OnGUI");
 
+            // Once per frame (Unity: once per camera that sees it), for objects whose renderer is enabled.
+            foreach (Behaviour b in RunningBehaviours())
+            {
+                Renderer r = b.GetComponent<Renderer>();
+                if (b is MonoBehaviour && b.mStarted && IsRunning(b) && r is not null && r.enabled)
+                    Call(b, "OnWillRenderObject", null, false);
+            }
+
             foreach (Behaviour b in RunningBehaviours())
             {
                 if (b is Camera && IsRunning(b))
@@ -91,6 +99,7 @@ namespace UnityEngine
             Event.current = new Event(EventType.Repaint, Vector2.zero);
             Time.Reset();
             Application.Reset();
+            QualitySettings.anisotropicFiltering = AnisotropicFiltering.Enable;
             Debug.errorCount = 0;
         }
 

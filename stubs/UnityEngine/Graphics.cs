@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: drawing types (GUI, textures, materials, meshes, renderers); they keep their values and draw nothing.
+// Stand-in for the Unity engine: drawing types (GUI, Graphics, QualitySettings, textures, materials, meshes, renderers); they keep their values and draw nothing.
 namespace UnityEngine
 {
     public class GUI
@@ -20,6 +20,24 @@ namespace UnityEngine
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend)
         {
         }
+    }
+
+    public class Graphics
+    {
+        public static void DrawMeshNow(Mesh mesh, Vector3 position, Quaternion rotation)
+        {
+        }
+    }
+
+    public class QualitySettings
+    {
+        public static AnisotropicFiltering anisotropicFiltering { get; set; } = AnisotropicFiltering.Enable;
+    }
+
+    public enum AnisotropicFiltering
+    {
+        Disable = 0,
+        Enable = 1,
     }
 
     public enum ScaleMode
@@ -79,6 +97,18 @@ namespace UnityEngine
         }
     }
 
+    public class RenderTexture : Texture
+    {
+        public RenderTexture(int width, int height, int depth)
+        {
+            mWidth = width;
+            mHeight = height;
+            this.depth = depth;
+        }
+
+        public int depth { get; set; }
+    }
+
     public class Shader : Object
     {
         // Every shader "exists": a named blank one.
@@ -114,6 +144,18 @@ namespace UnityEngine
         public void SetColor(string propertyName, Color color)
         {
             mProperties[propertyName] = color;
+        }
+
+        // Black with no alpha when the colour was never set.
+        public Color GetColor(string propertyName)
+        {
+            object value;
+            return mProperties.TryGetValue(propertyName, out value) ? (Color)value : default(Color);
+        }
+
+        public bool SetPass(int pass)
+        {
+            return true;
         }
     }
 
@@ -151,7 +193,20 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled { get; set; } = true;
-        public Material material { get; set; }
+        private Material mMaterial;
+
+        // Setting it gives a renderer without a shared material that one too, as in Unity.
+        public Material material
+        {
+            get { return mMaterial; }
+            set
+            {
+                mMaterial = value;
+                if (!sharedMaterial)
+                    sharedMaterial = value;
+            }
+        }
+
         public Material sharedMaterial { get; set; }
     }
 

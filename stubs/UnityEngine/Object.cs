@@ -107,6 +107,8 @@ namespace UnityEngine
             get { return mTransform; }
         }
 
+        public int layer { get; set; }
+
         // Unity's old "active": the object's own active state; setting it enables/disables its behaviours.
         public bool active
         {
@@ -296,6 +298,29 @@ namespace UnityEngine
         public Vector3 localPosition { get; set; }
         public Quaternion localRotation { get; set; } = Quaternion.identity;
         public Vector3 localScale { get; set; } = Vector3.one;
+
+        // World values, through the parent chain.
+        public Vector3 position
+        {
+            get { return mParent is null ? localPosition : mParent.ToWorld(localPosition); }
+        }
+
+        public Vector3 up
+        {
+            get
+            {
+                Vector3 v = new Vector3(0f, 1f, 0f);
+                for (Transform t = this; t is not null; t = t.mParent)
+                    v = t.localRotation * v;
+                return v;
+            }
+        }
+
+        private Vector3 ToWorld(Vector3 p)
+        {
+            Vector3 w = localRotation * new Vector3(p.x * localScale.x, p.y * localScale.y, p.z * localScale.z) + localPosition;
+            return mParent is null ? w : mParent.ToWorld(w);
+        }
     }
 
     public class Behaviour : Component
@@ -337,5 +362,12 @@ namespace UnityEngine
     // Draws nothing; the frame step sends OnPostRender to the behaviours on an enabled camera's object.
     public class Camera : Behaviour
     {
+        public RenderTexture targetTexture { get; set; }
+        public int cullingMask { get; set; } = -1;
+
+        // Renders nothing.
+        public void Render()
+        {
+        }
     }
 }

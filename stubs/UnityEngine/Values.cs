@@ -89,6 +89,16 @@ namespace UnityEngine
             get { return new Vector3(1f, 1f, 1f); }
         }
 
+        public static Vector3 operator +(Vector3 a, Vector3 b)
+        {
+            return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+        }
+
+        public static Vector3 operator *(Vector3 a, float d)
+        {
+            return new Vector3(a.x * d, a.y * d, a.z * d);
+        }
+
         public override string ToString()
         {
             return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")";
@@ -113,6 +123,15 @@ namespace UnityEngine
         public static Quaternion identity
         {
             get { return new Quaternion(0f, 0f, 0f, 1f); }
+        }
+
+        // The point rotated: v + w t + q x t, with t = 2 (q x v).
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            float tx = 2f * (q.y * v.z - q.z * v.y);
+            float ty = 2f * (q.z * v.x - q.x * v.z);
+            float tz = 2f * (q.x * v.y - q.y * v.x);
+            return new Vector3(v.x + q.w * tx + q.y * tz - q.z * ty, v.y + q.w * ty + q.z * tx - q.x * tz, v.z + q.w * tz + q.x * ty - q.y * tx);
         }
     }
 

@@ -1,7 +1,3 @@
-using System;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using com.unity3d.player;
 using UnityEngine;
 using Xunit;
@@ -11,9 +7,8 @@ using Xunit;
 /// the chest page from the server's info, opening a chest for coins, the wheel rolling to the
 /// server's reward and the reward granted.
 /// </summary>
-public class ChestTests : GameTest
+public class ChestTests : ServerTest
 {
-    private readonly GameServer mServer = GameServer.Start(0);
     private readonly Listener mListener = new Listener();
 
     private class Listener : IChest
@@ -29,48 +24,15 @@ public class ChestTests : GameTest
         UnityPlayer.Reset();
         StartGame();
         Frames(1);
-        IPManager.Instance().SetServer("127.0.0.1", mServer.Port);
+        UseServer();
         PlayerRankerManager.Instance().SetIMSICode("460001234567890");
         ChestManager.Instance().RegisterNotify(mListener);
     }
 
     public override void Dispose()
     {
-        Singleton<NetworkManager>.Instance().CloseAllSocket();
-        mServer.Stop();
         UnityPlayer.Reset();
         base.Dispose();
-    }
-
-    private static bool FramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++)
-        {
-            Frames(1);
-            Thread.Sleep(1);
-        }
-        return done();
-    }
-
-    private static T Page<T>() where T : UiPage
-    {
-        return Singleton<UiManager>.Instance().GetUiPage(typeof(T)) as T;
-    }
-
-    private static string Text(int id)
-    {
-        string text = GameMessageManager.Instance().GetString(id);
-        Assert.False(string.IsNullOrEmpty(text), "message " + id + " is not loaded");
-        return text;
-    }
-
-    // The server's address now points at a closed port.
-    private static void ServerGone()
-    {
-        TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
-        closed.Start();
-        IPManager.Instance().SetServer("127.0.0.1", ((IPEndPoint)closed.LocalEndpoint).Port);
-        closed.Stop();
     }
 
     private static void SetChestsAndCoins(int chests, uint coins)

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,13 +12,6 @@ public class EffectTests : GameTest
         Time.timeScale = 0f;
         Frames(1);
         Time.timeScale = 1f;
-    }
-
-    // The stand-in Material has no GetColor yet: read the value SetColor kept.
-    private static Color ColorOf(Material material)
-    {
-        FieldInfo field = typeof(Material).GetField("mProperties", BindingFlags.Instance | BindingFlags.NonPublic);
-        return (Color)((Dictionary<string, object>)field.GetValue(material))["_Color"];
     }
 
     [Fact]
@@ -85,15 +76,21 @@ public class EffectTests : GameTest
         new GameObject("Water");
 
         Assert.False(QualitySettingManager.Instance().IsUseRenderTexture());
+        Assert.Equal(AnisotropicFiltering.Disable, QualitySettings.anisotropicFiltering);
         Assert.Null(MirrorManager.Instance().CreateMirrorObject(256, "Water", 4));
         Assert.Null(GameObject.Find("MirrorCameraWater"));
     }
 
     [Fact]
-    public void Mirror_MadeOnTheScenePlane_ReleasedThroughTheManager()
+    public void Mirror_MadeOnTheScenePlane_RendersItsReflection_ReleasedThroughTheManager()
     {
         StartGame();
+        GameObject scene = new GameObject("Scene");
+        scene.transform.localPosition = new Vector3(0f, 2f, 0f);
+        scene.transform.localRotation = new Quaternion(0.7071068f, 0f, 0f, 0.7071068f);
         GameObject plane = new GameObject("Water");
+        plane.transform.parent = scene.transform;
+        plane.transform.localPosition = new Vector3(0f, 1f, 0f);
 
         Assert.Null(MirrorManager.Instance().CreateMirrorObject(256, "NoSuchPlane", 4));
         MirrorObject mirror = MirrorManager.Instance().CreateMirrorObject(256, "Water", 4);
@@ -101,7 +98,17 @@ public class EffectTests : GameTest
         MirrorBehaviour behaviour = plane.GetComponent<MirrorBehaviour>();
         Assert.Same(mirror, behaviour.mMirrorObject);
         Assert.Equal("FX/Mirror", plane.GetComponent<MeshRenderer>().material.shader.name);
-        Assert.NotNull(GameObject.Find("MirrorCameraWater"));
+        Camera camera = GameObject.Find("MirrorCameraWater").GetComponent<Camera>();
+
+        // Seen in a frame: the reflection camera renders from just over the (turned) plane into the material's texture.
+        Frames(1);
+        Assert.Equal(256, camera.targetTexture.width);
+        Assert.Equal(~(1 << 4), camera.cullingMask);
+        Assert.True(plane.GetComponent<MeshRenderer>().sharedMaterial.HasProperty("_ReflectionTex"));
+        Vector3 at = camera.transform.localPosition;
+        Assert.Equal(0.0, at.x, 4);
+        Assert.Equal(2.0, at.y, 4);
+        Assert.Equal(1.02, at.z, 4);
 
         MirrorManager.Instance().ReleaseObject(mirror);
         Frames(1);
@@ -130,18 +137,18 @@ public class EffectTests : GameTest
         unit.UpdateEffectTime(0.5f);
         unit.Play();
         Assert.True(effect.IsShow());
-        Assert.Equal(0f, ColorOf(material).a);
+        Assert.Equal(0f, material.GetColor("_Color").a);
 
         Frames(6);
-        float alpha = ColorOf(material).a;
+        float alpha = material.GetColor("_Color").a;
         Assert.InRange(alpha, 0.01f, 0.99f);
         Frames(6);
-        Assert.True(ColorOf(material).a > alpha);
+        Assert.True(material.GetColor("_Color").a > alpha);
 
         Frames(25);
         Assert.False(effect.IsShow());
         Assert.False(native.active);
-        Assert.Equal(1f, ColorOf(material).a);
+        Assert.Equal(1f, material.GetColor("_Color").a);
     }
 
     [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -7,32 +6,14 @@ using Xunit;
 /// The home screen (UipHome) driven as the program does: made by UiManager, shown, its buttons
 /// clicked, frames run; with the managers behind its badges, car view, pages and the tutorial.
 /// </summary>
-public class HomeTests : GameTest
+public class HomeTests : PlayTest
 {
-    private static T Page<T>() where T : UiPage
-    {
-        return Singleton<UiManager>.Instance().GetUiPage(typeof(T)) as T;
-    }
-
     private static UipHome ShowHome()
     {
         UipHome home = Page<UipHome>();
         home.Show();
         Frames(1);
         return home;
-    }
-
-    private static string Text(int id)
-    {
-        return GameMessageManager.Instance().GetString(id);
-    }
-
-    private static void Click(UiControl ctrl)
-    {
-        Rect r = ctrl.GetGlobalRect();
-        Engine.QueueEvent(EventType.MouseDown, r.center);
-        Engine.QueueEvent(EventType.MouseUp, r.center);
-        Frames(1);
     }
 
     [Theory]
@@ -104,17 +85,12 @@ public class HomeTests : GameTest
         try
         {
             StartGame();
-            IPManager.Instance().SetServer("127.0.0.1", server.Port);
+            UseServer(server.Port);
             PlayerRankerManager.Instance().SetIMSICode("460001234567890");
             UipHome home = ShowHome();
 
             home.OnButtonClick(home.mExtentRightContainer.mChest, 0);
-            for (int i = 0; i < 300 && !Page<UipChest>().IsVisible(); i++)
-            {
-                Frames(1);
-                Thread.Sleep(1);
-            }
-            Assert.True(Page<UipChest>().IsVisible());
+            Assert.True(FramesUntil(() => Page<UipChest>().IsVisible()));
         }
         finally
         {
@@ -183,7 +159,7 @@ public class HomeTests : GameTest
         Assert.Equal(unlocked, Page<UipStations>().IsVisible());
         Assert.Equal(!unlocked, home.IsVisible());
         Assert.Equal(!unlocked, Page<UitSysTips>().IsVisible());
-        if (!unlocked) Assert.Equal(Text(1258), Page<UitSysTips>().mText.GetText());
+        if (!unlocked) Assert.Equal(Msg(1258), Page<UitSysTips>().mText.GetText());
     }
 
     [Theory]
@@ -231,7 +207,7 @@ public class HomeTests : GameTest
         Frames(90);                                        // the pads ease in
         UipTutorial talk = Page<UipTutorial>();
         Assert.True(talk.IsVisible());
-        Assert.Equal(Text(1176), talk.mText.GetText());
+        Assert.Equal(Msg(1176), talk.mText.GetText());
 
         talk.OnButtonClick(talk.mNextBtn, 0);
         Assert.Equal(13, TutorialMaskManager.Instance().GetCurrStep());
@@ -248,7 +224,7 @@ public class HomeTests : GameTest
         ShowHome();
         Frames(90);
         TutorialMaskManager.Instance().GoOnTutorial(18);
-        Assert.Equal(Text(1179), talk.mText.GetText());
+        Assert.Equal(Msg(1179), talk.mText.GetText());
         talk.OnButtonClick(talk.mNextBtn, 0);
         Assert.True(mask.ContainGuestControl(home.mBottomPad.mCareerBtn));
 

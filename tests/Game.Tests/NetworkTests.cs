@@ -1,61 +1,21 @@
-using System;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
-using UnityEngine;
 using Xunit;
 
 /// <summary>
 /// The network client against the game server stand-in over loopback: connecting, sending, the
 /// reply reaching its receiver on a later frame, and the loading block.
 /// </summary>
-public class NetworkTests : GameTest
+public class NetworkTests : ServerTest
 {
-    private readonly GameServer mServer = GameServer.Start(0);
-
     public NetworkTests()
     {
         StartGame();
-        IPManager.Instance().SetServer("127.0.0.1", mServer.Port);
-    }
-
-    public override void Dispose()
-    {
-        Singleton<NetworkManager>.Instance().CloseAllSocket();
-        mServer.Stop();
-        base.Dispose();
-    }
-
-    // Replies come in from the server's thread: runs frames until the condition holds (bounded).
-    private static bool FramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++)
-        {
-            Frames(1);
-            Thread.Sleep(1);
-        }
-        return done();
-    }
-
-    private static T Page<T>() where T : UiPage
-    {
-        return Singleton<UiManager>.Instance().GetUiPage(typeof(T)) as T;
-    }
-
-    private static string Text(int id)
-    {
-        string text = GameMessageManager.Instance().GetString(id);
-        Assert.False(string.IsNullOrEmpty(text), "message " + id + " is not loaded");
-        return text;
+        UseServer();
     }
 
     [Fact]
     public void RequestWhoseConnectionFailsRunsItsFailToDoAndShowsItsDialog()
     {
-        TcpListener closed = new TcpListener(IPAddress.Loopback, 0);
-        closed.Start();
-        IPManager.Instance().SetServer("127.0.0.1", ((IPEndPoint)closed.LocalEndpoint).Port);
-        closed.Stop();
+        ServerGone();
 
         Assert.Equal(string.Empty, CustomServiceManager.Instance().DoSend("The brakes feel late"));
 

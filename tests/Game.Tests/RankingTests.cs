@@ -1,6 +1,4 @@
-using System;
 using System.Collections.Generic;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -8,9 +6,8 @@ using Xunit;
 /// The ranking race (PlayerRankerManager) and the first login (FirstManager) against the game
 /// server stand-in over loopback.
 /// </summary>
-public class RankingTests : GameTest
+public class RankingTests : ServerTest
 {
-    private readonly GameServer mServer = GameServer.Start(0);
     private readonly Listener mListener = new Listener();
 
     private class Listener : IRanker
@@ -35,40 +32,13 @@ public class RankingTests : GameTest
     private void Run()
     {
         StartGame();
-        IPManager.Instance().SetServer("127.0.0.1", mServer.Port);
+        UseServer();
         Ranker.RegisterNotify(mListener);
-    }
-
-    public override void Dispose()
-    {
-        Singleton<NetworkManager>.Instance().CloseAllSocket();
-        mServer.Stop();
-        base.Dispose();
     }
 
     private static PlayerRankerManager Ranker
     {
         get { return PlayerRankerManager.Instance(); }
-    }
-
-    private static bool FramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++)
-        {
-            Frames(1);
-            Thread.Sleep(1);
-        }
-        return done();
-    }
-
-    private static T Page<T>() where T : UiPage
-    {
-        return (T)Singleton<UiManager>.Instance().GetUiPage(typeof(T));
-    }
-
-    private static string Msg(int id)
-    {
-        return GameMessageManager.Instance().GetString(id);
     }
 
     [Fact]

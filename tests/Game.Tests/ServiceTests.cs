@@ -1,5 +1,3 @@
-using System;
-using System.Threading;
 using com.unity3d.player;
 using Xunit;
 
@@ -8,43 +6,19 @@ using Xunit;
 /// (GamePusherManager, UipPromotePage), with texts typed on the device stand-in and the game
 /// server stand-in over loopback.
 /// </summary>
-public class ServiceTests : GameTest
+public class ServiceTests : ServerTest
 {
-    private readonly GameServer mServer = GameServer.Start(0);
-
     public ServiceTests()
     {
         UnityPlayer.Reset();
         StartGame();
-        IPManager.Instance().SetServer("127.0.0.1", mServer.Port);
+        UseServer();
     }
 
     public override void Dispose()
     {
         UnityPlayer.Reset();
-        Singleton<NetworkManager>.Instance().CloseAllSocket();
-        mServer.Stop();
         base.Dispose();
-    }
-
-    private static bool FramesUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 300 && !done(); i++)
-        {
-            Frames(1);
-            Thread.Sleep(1);
-        }
-        return done();
-    }
-
-    private static T Page<T>() where T : UiPage
-    {
-        return (T)Singleton<UiManager>.Instance().GetUiPage(typeof(T));
-    }
-
-    private static string Msg(int id)
-    {
-        return GameMessageManager.Instance().GetString(id);
     }
 
     // Home's feedback button, then the text typed into the field on the device.

@@ -6,7 +6,7 @@ using Xunit;
 /// System dialogs, toasts, the loading block, the device's dialogs and the back key / process pause,
 /// through SystemCaller and UiCommunicator. The device stand-in answers with what a test gives it.
 /// </summary>
-public class SystemDialogTests : GameTest
+public class SystemDialogTests : PlayTest
 {
     private object mAnswered;
 
@@ -33,16 +33,6 @@ public class SystemDialogTests : GameTest
         UnityPlayer.Reset();
         UiCommunicator.mWantExit = false;
         base.Dispose();
-    }
-
-    private static T Page<T>() where T : UiPage
-    {
-        return (T)Singleton<UiManager>.Instance().GetUiPage(typeof(T));
-    }
-
-    private static string Msg(int id)
-    {
-        return GameMessageManager.Instance().GetString(id);
     }
 
     // The device presses a key: UnitySendMessage to the UiCommunicator object.

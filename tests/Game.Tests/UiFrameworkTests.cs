@@ -6,19 +6,12 @@ using Xunit;
 /// <summary>
 /// The UI framework through the first commit's controls, pages and actions.
 /// </summary>
-public class UiFrameworkTests : GameTest
+public class UiFrameworkTests : PlayTest
 {
     private static void Step(float seconds, int steps)
     {
         for (int i = 0; i < steps; i++)
             UiActionManager.Instance().Update(seconds / steps);
-    }
-
-    private static void Click(Vector2 pos)
-    {
-        Engine.QueueEvent(EventType.MouseDown, pos);
-        Engine.QueueEvent(EventType.MouseUp, pos);
-        Frames(1);
     }
 
     [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 /// config/Purchase/ExchangeData), gem orders and the gem shop page. Orders reach the billing
 /// stand-in, which answers unpaid.
 /// </summary>
-public class WalletTests : GameTest, IWallet
+public class WalletTests : PlayTest, IWallet
 {
     private readonly List<string> mTold = new List<string>();
 
@@ -34,25 +34,6 @@ public class WalletTests : GameTest, IWallet
     }
 
     private static WalletManager Wallet { get { return WalletManager.Instance(); } }
-
-    private static T Page<T>() where T : UiPage
-    {
-        return (T)Singleton<UiManager>.Instance().GetUiPage(typeof(T));
-    }
-
-    private static string Msg(int id)
-    {
-        return GameMessageManager.Instance().GetString(id);
-    }
-
-    private static void Click(UiControl ctrl)
-    {
-        Rect r = ctrl.GetGlobalRect();
-        Vector2 pos = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
-        Engine.QueueEvent(EventType.MouseDown, pos);
-        Engine.QueueEvent(EventType.MouseUp, pos);
-        Frames(1);
-    }
 
     // A new run of the program on the same save.
     private static void Restart()
