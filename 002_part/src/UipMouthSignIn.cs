@@ -1,15 +1,11 @@
 /// <summary>
-/// The month sign-in page: the days signed this month, a button to sign today in and a close
-/// button. The page that opened it hears when it shows and when it hides.
+/// The month sign-in page, with a close button. The page that opened it hears when it shows and
+/// when it hides.
 /// </summary>
 [System.Serializable]
 public class UipMouthSignIn : UiPage
 {
     public UiBox mBg;
-
-    public UiLabel mSignedDays;
-
-    public UiButton mSignInBtn;
 
     public UiButton mCloseBtn;
 
@@ -18,8 +14,6 @@ public class UipMouthSignIn : UiPage
     public override void CreateChild()
     {
         AddControl(mBg);
-        AddControl(mSignedDays);
-        AddControl(mSignInBtn);
         AddControl(mCloseBtn);
     }
 
@@ -30,7 +24,6 @@ public class UipMouthSignIn : UiPage
 
     public override void OnShow()
     {
-        Refresh();
         if (mPageCallback != null)
             mPageCallback.OnPageShowed();
     }
@@ -51,20 +44,10 @@ public class UipMouthSignIn : UiPage
         if (type != 0)
             return;
 
-        if (button == mSignInBtn)
-        {
-            MouthSignInManager.Instance().SignIn();
-            Refresh();
-        }
-        else if (button == mCloseBtn)
+        if (button == mCloseBtn)
         {
             Hide();
         }
     }
 
-    private void Refresh()
-    {
-        mSignedDays.SetText(MouthSignInManager.Instance().GetSignedDays().ToString());
-        mSignInBtn.Enable(!MouthSignInManager.Instance().IsSignedToday());
-    }
 }

@@ -31,28 +31,25 @@ public class AchievementTests : GameTest
         return AchievementManager.Instance().GetAchivFromBag(id);
     }
 
-    // A race won reaches the collector as the game's race end gives it; coins spent go through the wallet.
-    private static void Deed(string deed, uint count)
+    // A race won reaches the collector as the game's race end gives it (spending: WalletTests).
+    private static void Win(uint count)
     {
-        if (deed == "win") AchievementCollector.Instance().IncAndSyncAchieveData(EAchvDataType.DT_Victor, count);
-        else WalletManager.Instance().MoneyAddition(-(int)count);
+        AchievementCollector.Instance().IncAndSyncAchieveData(EAchvDataType.DT_Victor, count);
     }
 
-    [Theory]
-    [InlineData("win", 101u, 1u)]
-    [InlineData("spend", 301u, 1000u)]
-    public void WinningOrSpendingFinishesAnAchievementAtItsCount(string deed, uint id, uint total)
+    [Fact]
+    public void WinningFinishesAnAchievementAtItsCount()
     {
+        const uint id = 101;
         StartGame();
         Recorder recorder = new Recorder();
         AchievementManager.Instance().RegisterNotify(recorder);
-        WalletManager.Instance().MoneyAddition(5000);
-        Assert.Equal(total, Achv(id).mTotalCnt);
+        Assert.Equal(1u, Achv(id).mTotalCnt);
 
-        Deed(deed, total - 1);
+        Win(0);
         Assert.Equal(EAchvState.State_Unlock, Achv(id).mState);
-        Deed(deed, 1);
-        Deed(deed, 1);
+        Win(1);
+        Win(1);
 
         Assert.Equal(EAchvState.State_Finish, Achv(id).mState);
         Assert.Equal(new List<uint> { id }, recorder.AchvFinished);

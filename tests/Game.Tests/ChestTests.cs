@@ -221,7 +221,7 @@ public class ChestTests : ServerTest
     }
 
     [Fact]
-    public void GetRandomRewardPicksTheBandOfTheRandomValueByTheTablesRatios()
+    public void GetRandomRewardPicksTheRewardWhoseRatioBandHoldsTheDraw()
     {
         // The whole table is loaded and its ratios cover [0, 1].
         float sum = 0;
@@ -229,19 +229,14 @@ public class ChestTests : ServerTest
         Assert.Null(ChestManager.Instance().GetRewardData(10));
         Assert.Equal(1f, sum, 4);
 
-        int picked = ChestManager.Instance().GetRandomReward();
-
-        // The same seed gives the same value: the pick is the band (in table order) it falls in.
-        UnityEngine.Random.seed = UnityEngine.Random.seed;
-        float value = UnityEngine.Random.value;
-        float total = 0;
-        int expected = 0;
-        for (int id = 1; id <= 9 && expected == 0; id++)
+        // The draw is seeded from the clock. With all of the ratio on one reward its band is [0, 1]
+        // and the bands before it are empty: whatever is drawn picks that reward, for each in turn.
+        for (int id = 1; id <= 9; id++)
         {
-            total += ChestManager.Instance().GetRewardData(id).mRewardRatio;
-            if (value <= total) expected = id;
+            for (int other = 1; other <= 9; other++)
+                ChestManager.Instance().GetRewardData(other).mRewardRatio = other == id ? 1f : 0f;
+            Assert.Equal(id, ChestManager.Instance().GetRandomReward());
         }
-        Assert.Equal(expected, picked);
     }
 
     [Fact]

@@ -42,7 +42,7 @@ public class HomeTests : PlayTest
         Assert.True(home.mExtentDownContainer.mActivityBg.IsVisible());
         Assert.True(home.mExtendBg.IsVisible());
         Assert.True(home.mRaidTip.IsVisible());
-        // No gift bag is on offer: the list and its backdrop stay empty.
+        // Every Is*Bag check of PlayerInfoManager answers false: no bag is on offer, the list stays empty.
         Assert.Empty(home.mRightPad.mGiftList.GetChildList());
         Assert.False(home.mRightPad.mBotBg2.IsVisible());
 

@@ -42,35 +42,4 @@ public class NetworkTests : ServerTest
         Frames(30);
         Assert.False(Page<UipSystemBlock>().IsVisible());
     }
-
-    [Fact]
-    public void EncodedScoreIsUndoneByTheServerAndComesBackInTheTopList()
-    {
-        PlayerRankerManager ranker = PlayerRankerManager.Instance();
-        ranker.UpdateUserName("Ann");
-        ranker.SetCurScore(4200);
-
-        ranker.UploadScore();
-
-        // UploadSuccess refetches the list over a second connection.
-        Assert.True(FramesUntil(() => ranker.IsGotRankingList()));
-        Assert.Equal("Ann", ranker.GetPlayerName());
-        Assert.Equal(4200u, ranker.GetPlayerScore());
-        Assert.Equal(1u, ranker.GetPlayerRank());
-    }
-
-    [Fact]
-    public void FirstLoginGetsTheServerFlagsAndTheNoticeSentBeforeThem()
-    {
-        CheatManager.Instance().UploadChestBag(20003);
-        Assert.True(FramesUntil(() => G.GameClient_GS == null));
-        Assert.False(CheatManager.Instance().IsShowExchangeAndRankAndActivity());
-
-        FirstManager.Instance().ConnectToServer();
-
-        Assert.True(FramesUntil(() => CheatManager.Instance().IsShowExchangeAndRankAndActivity()));
-        Assert.True(CheatManager.Instance().IsNoConfirm(20003));
-        Assert.False(CheatManager.Instance().IsNoConfirm(20004));
-        Assert.True(GamePusherManager.Instance().IsAutoShow());
-    }
 }

@@ -200,21 +200,21 @@ public class PlayerInfoTests : GameTest, IPropertyUpdate
     }
 
     [Fact]
-    public void PresentInitGift_GivenOnce_EnterCountAndTotalTimeSaved()
+    public void InitGiftAndTheRootsEnterCountAndPlayTimeAreSavedForTheNextRun()
     {
-        Start();
-        for (int run = 0; run < 2; run++)
-        {
-            if (!Info.IsPresentInitGift()) Info.PresentInitGift();
-            Info.UpdateEnterTimeCount();
-            Frames(150);
-            Info.UpdateTotalTime();
-            Restart();
-        }
+        StartGame();                      // Init counts the entry, OnEnable the time (none yet)
+        Assert.False(Info.IsPresentInitGift());
+        Frames(150);                      // 2.5 s
+        Application.LoadLevel(0);         // the root adds the whole seconds played
+        Info.PresentInitGift();           // and saves the settings
+
+        ResetGame();                      // the next run on the same save folder
+        StartGame();
+        Assert.True(Info.IsPresentInitGift());
         Assert.Equal(250000u, WalletManager.Instance().GetCurrMoney());
-        Assert.Equal(5, Info.GetPropCount((int)PropType.EPT_Shield));
+        for (int prop = 1; prop <= 4; prop++) Assert.Equal(5, Info.GetPropCount(prop));
         Assert.Equal(2, Info.GetEnterGameTimeCount());
-        Assert.Equal(4u, Info.GetTotalTime());
+        Assert.Equal(2u, Info.GetTotalTime());
     }
 
     private static KeyValuePair<int, int> Pair(int propType, int count)

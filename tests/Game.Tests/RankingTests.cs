@@ -75,7 +75,7 @@ public class RankingTests : ServerTest
     }
 
     [Fact]
-    public void TopListSetsTheNameFromTheDeviceThenTheServersNameBestScoreAndMobile()
+    public void TopListNamesFromTheDevice_AnEqualScoreIsNotUploaded_ABetterOneIsAndTheNextRunLearnsItsNameScoreAndMobile()
     {
         Ranker.RequestRankingList();
         Assert.True(FramesUntil(() => mListener.mLists.Count == 1));
@@ -83,11 +83,21 @@ public class RankingTests : ServerTest
         Assert.Equal(Msg(1047) + deviceId.Substring(deviceId.Length - 4), Ranker.GetPlayerName());
         Assert.Equal(string.Empty, Ranker.GetUserMobileNum());
 
+        Ranker.SetCurScore(0);
+        Ranker.UploadScore();
+        Assert.Null(G.GameClient_GS);
+        Assert.Equal(Msg(1048), Page<UitSysTips>().mText.GetText());
+
+        // The encoded upload is undone by the server: the refreshed list holds its score.
         Ranker.UpdateUserName("Ann");
         Ranker.UpdateUserMobileNum("13800138000");
         Ranker.SetCurScore(5200);
         Ranker.UploadScore();
         Assert.True(FramesUntil(() => mListener.mLists.Count == 2));
+        Assert.Equal(new[] { 1 }, mListener.mScores);
+        Assert.Equal(5200u, Ranker.GetBestScore());
+        Assert.Equal(5200u, Ranker.GetPlayerScore());
+        Assert.Equal(1u, Ranker.GetPlayerRank());
 
         // The next run of the program learns them from the server.
         ResetGame();
@@ -97,26 +107,6 @@ public class RankingTests : ServerTest
         Assert.Equal("Ann", Ranker.GetPlayerName());
         Assert.Equal(5200u, Ranker.GetBestScore());
         Assert.Equal("13800138000", Ranker.GetUserMobileNum());
-    }
-
-    [Fact]
-    public void EqualScoreIsNotUploaded_ABetterOneIsAndRefreshesTheList()
-    {
-        Ranker.RequestRankingList();
-        Assert.True(FramesUntil(() => mListener.mLists.Count == 1));
-
-        Ranker.SetCurScore(0);
-        Ranker.UploadScore();
-        Assert.Null(G.GameClient_GS);
-        Assert.Equal(Msg(1048), Page<UitSysTips>().mText.GetText());
-
-        Ranker.SetCurScore(3100);
-        Ranker.UploadScore();
-        Assert.True(FramesUntil(() => mListener.mLists.Count == 2));
-        Assert.Equal(new[] { 1 }, mListener.mScores);
-        Assert.Equal(3100u, Ranker.GetBestScore());
-        Assert.Equal(3100u, Ranker.GetPlayerScore());
-        Assert.Equal(1u, Ranker.GetPlayerRank());
     }
 
     [Fact]

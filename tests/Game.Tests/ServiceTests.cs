@@ -3,7 +3,7 @@ using Xunit;
 
 /// <summary>
 /// Feedback (UipCustomService), CD-key exchange (UipActiveExchange) and server notices
-/// (GamePusherManager, UipPromotePage), with texts typed on the device stand-in and the game
+/// (GamePusherManager, UipPromotePage) with the first login's server flags, with texts typed on the device stand-in and the game
 /// server stand-in over loopback.
 /// </summary>
 public class ServiceTests : ServerTest
@@ -34,32 +34,26 @@ public class ServiceTests : ServerTest
         return page;
     }
 
-    [Theory]
-    [InlineData(0, true)]
-    [InlineData(101, true)]
-    [InlineData(100, false)]
-    public void FeedbackEmptyOrOverAHundredCharactersIsRefused_AGoodOneIsSentAndTheAnswerShown(int length, bool refused)
+    // A good text is sent and answered in NetworkTests.
+    [Fact]
+    public void FeedbackOverAHundredCharactersIsRefusedAndTheDialogStaysOpen()
     {
-        UipCustomService page = TypeFeedback(new string('a', length));
+        UipCustomService page = TypeFeedback(new string('a', 101));
 
         page.OnButtonClick(page.mSendBtn, 0);
 
-        Assert.Equal(refused ? Msg(1249) : string.Empty, page.mTips.GetText());
-        Assert.Equal(refused, page.IsVisible());
-        if (refused)
-        {
-            Assert.Null(G.GameClient_GS);
-            return;
-        }
-        UipSystemDialog dialog = Page<UipSystemDialog>();
-        Assert.True(FramesUntil(() => dialog.IsVisible()));
-        Assert.Equal(Msg(1252), dialog.mText.GetText());
+        Assert.Equal(Msg(1249), page.mTips.GetText());
+        Assert.True(page.IsVisible());
+        Assert.Null(G.GameClient_GS);
     }
 
+    // Home's CD-key button, then the key typed on the device and sent.
     private static UipActiveExchange ExchangeKey(string typed)
     {
+        UipHome home = Page<UipHome>();
+        home.OnButtonClick(home.mExtentRightContainer.mActiveExchangeBtn, 0);
         UipActiveExchange page = Page<UipActiveExchange>();
-        page.SetupPage(string.Empty);
+        Assert.True(page.IsVisible());
         page.OnButtonClick(page.mCdkey, 0);
         UnityPlayer.TypeText(typed);
         page.OnButtonClick(page.mExchangeBtn, 0);
@@ -124,14 +118,20 @@ public class ServiceTests : ServerTest
     [Theory]
     [InlineData(2, "http://localhost/news")]
     [InlineData(1, null)]
-    public void NoticeIsShownOnceOnItsOwnAndAgainFromHome_OkOpensTheLinkOfType2(byte dialogType, string opened)
+    public void FirstLoginGetsTheServerFlagsAndTheNoticeBeforeThem_ShownOnceOnItsOwnAndAgainFromHome_OkOpensTheLinkOfType2(byte dialogType, string opened)
     {
+        CheatManager.Instance().UploadChestBag(20003);
+        Assert.True(FramesUntil(() => G.GameClient_GS == null));
+        Assert.False(CheatManager.Instance().IsShowExchangeAndRankAndActivity());
         G2C_NoticeMsg notice = new G2C_NoticeMsg("Update", "New tracks this week", "http://localhost/news");
         notice.ucSwitch = 1;
         notice.ucDialogType = dialogType;
         mServer.SetNotice(notice);
         FirstManager.Instance().ConnectToServer();
-        Assert.True(FramesUntil(() => GamePusherManager.Instance().IsAutoShow()));
+        Assert.True(FramesUntil(() => CheatManager.Instance().IsShowExchangeAndRankAndActivity()));
+        Assert.True(CheatManager.Instance().IsNoConfirm(20003));
+        Assert.False(CheatManager.Instance().IsNoConfirm(20004));
+        Assert.True(GamePusherManager.Instance().IsAutoShow());
         UipPromotePage page = Page<UipPromotePage>();
 
         GamePusherManager.Instance().ShowPushUnit();

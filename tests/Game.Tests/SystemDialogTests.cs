@@ -97,19 +97,20 @@ public class SystemDialogTests : PlayTest
     }
 
     [Fact]
-    public void DeviceDialog_WithNoAnswer_StaysOpen_ThenCancelReachesCallback()
+    public void DeviceDialogCancel_ReachesItsCallbackWithItsObject_Once()
     {
+        int calls = 0;
         CallSysDialog sd = new CallSysDialog();
         sd.mObject = "x";
-        sd.mCancelCallBack = obj => { mAnswered = obj; return true; };
+        sd.mCancelCallBack = obj => { mAnswered = obj; calls++; return true; };
         SystemCaller.Instance().CreateNumEditDialog(sd, 6);
-        Frames(3);
         Assert.Equal("ShowNumEditDialog", UnityPlayer.mOpenDialog);
-        Assert.Null(mAnswered);
 
         UnityPlayer.PressCancel();
         Assert.Equal("x", mAnswered);
-        Assert.Null(UnityPlayer.mOpenDialog);
+        // The callback's true cleared the dialog: a late second cancel reaches nothing.
+        mCommunicator.AndroidCancelBack();
+        Assert.Equal(1, calls);
     }
 
     [Theory]

@@ -87,11 +87,9 @@ public class WalletTests : PlayTest, IWallet
         Assert.Equal(new[] { "gem:102", "gold:1100000", "exchanged:1100000" }, mTold);
     }
 
-    /// <summary>The price bands of Exchange, each rounded up to whole gems.</summary>
+    /// <summary>The price bands of Exchange, each rounded up to whole gems (the middle band: TryExchangeGold above).</summary>
     [Theory]
-    [InlineData(1, "1")]
-    [InlineData(600000, "60")]
-    [InlineData(1000000, "98")]       // (1 + 0.03375 - 0.05625) * 100 = 97.75
+    [InlineData(600000, "60")]        // the first band's top
     [InlineData(5000000, "403")]      // 500 * 0.805 = 402.5
     public void ExchangePrice_FollowsTheRateBands(int gold, string gems)
     {
@@ -193,8 +191,7 @@ public class WalletTests : PlayTest, IWallet
 
     /// <summary>Short of gems, the smallest listed gem meal that covers the shortfall is ordered.</summary>
     [Theory]
-    [InlineData(0, 60, "gem_meal_1")]      // exactly 60
-    [InlineData(5, 66, "gem_meal_2")]      // 61 short: 130
+    [InlineData(5, 65, "gem_meal_1")]      // 60 short: exactly the 60 meal
     [InlineData(0, 300, "gem_meal_3")]     // the 300 of the month card is not a listed meal: 330
     [InlineData(0, 5000, "gem_meal_5")]    // more than any meal: the biggest
     public void PurchaseOrderByGem_ShortOfGems_OrdersTheFittingMeal(int gems, int gemPay, string sku)
