@@ -11,7 +11,7 @@ public class PlayerInfoTests : GameTest, IPropertyUpdate
 {
     private readonly List<KeyValuePair<int, int>> mChanges = new List<KeyValuePair<int, int>>();
 
-    public void OnChangeProperty(int propType, int count)
+    void IPropertyUpdate.OnChangeProperty(int propType, int count)
     {
         mChanges.Add(new KeyValuePair<int, int>(propType, count));
     }

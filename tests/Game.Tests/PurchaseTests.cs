@@ -17,8 +17,8 @@ public class PurchaseTests : GameTest, IPurchase
     private readonly List<string> mResults = new List<string>();
     private readonly uint mGemsBefore;
 
-    public void onPurchaseSuccessed(int type) { mResults.Add("ok:" + type); }
-    public void onPurchaseFailed() { mResults.Add("failed"); }
+    void IPurchase.onPurchaseSuccessed(int type) { mResults.Add("ok:" + type); }
+    void IPurchase.onPurchaseFailed() { mResults.Add("failed"); }
 
     public PurchaseTests()
     {
