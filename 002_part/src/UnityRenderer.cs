@@ -19,11 +19,6 @@ public class UnityRenderer
         mMesh = MeshCreater.CreatePlane();
     }
 
-    public Material GetMaterial()
-    {
-        return mMaterial;
-    }
-
     public void DoRender()
     {
         if (!mMesh || !mMaterial)
