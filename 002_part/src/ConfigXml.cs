@@ -24,8 +24,6 @@ public class ConfigXml
     private XmlElement mCurrent;
     private XmlElement mChild;
 
-    public ConfigXml() { }
-
     public ConfigXml(string path)
     {
         TextAsset asset = Resources.Load(path) as TextAsset;

@@ -14,8 +14,6 @@ public class Csv
     private int mLine;
     private int mField;
 
-    public Csv() { }
-
     public Csv(string path)
     {
         TextAsset asset = Resources.Load(path) as TextAsset;

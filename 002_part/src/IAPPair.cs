@@ -8,12 +8,6 @@ public class IAPPair
     public string mOrderId;
     private string mResult;
 
-    public IAPPair()
-    {
-        mOrderId = string.Empty;
-        mResult = string.Empty;
-    }
-
     public IAPPair(string str)
     {
         int index = str.LastIndexOf(SPLIT);

@@ -1,13 +1,10 @@
 /// <summary>
-/// Per-frame input state: read first in the frame, kept while the frame runs, cleared last (the root's
-/// LateUpdate). Clicks on the UI reach the pages through OnGUI events, not through here.
+/// Per-frame input steps that the root calls; nothing in the game reads an input state, since clicks on
+/// the UI reach the pages through OnGUI events.
 /// </summary>
 public class InputManager
 {
     private static InputManager mInstance = null;
-
-    private bool mInited = false;
-    private bool mHasInput = false;
 
     public static InputManager Instance()
     {
@@ -22,20 +19,14 @@ public class InputManager
 
     public void Initialize()
     {
-        mInited = true;
-        mHasInput = false;
     }
 
     public void OnChangeScene()
     {
-        mHasInput = false;
     }
 
     public void GetInputState()
     {
-        if (!mInited)
-            return;
-        mHasInput = UnityEngine.Event.current != null && UnityEngine.Event.current.type == UnityEngine.EventType.MouseDown;
     }
 
     public void Update(float deltaTime)
@@ -44,6 +35,5 @@ public class InputManager
 
     public void ResetInputState()
     {
-        mHasInput = false;
     }
 }

@@ -1,18 +1,14 @@
 /// <summary>
-/// Player-facing switches: whether the operator logo shows (the device side turns it off).
-/// ReadConfig restores the defaults at start.
+/// Player-facing switches that the start (ReadConfig) and the device side (the operator logo) set;
+/// nothing in the game reads them.
 /// </summary>
 public class PlayerSetting
 {
-    private static bool mShowMMLogo = true;
-
     public static void SetShowMMLogo(bool show)
     {
-        mShowMMLogo = show;
     }
 
     public static void ReadConfig()
     {
-        mShowMMLogo = true;
     }
 }

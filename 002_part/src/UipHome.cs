@@ -67,7 +67,6 @@ public class UipHome : UiPageIReadyGo,
 		AddControl(mExtentDownContainer);
 		
 		AddControl(mBottomPad); //底栏.
-		AddControl(mLeftPad);
 		AddControl(mRightPad);
 		AddControl(mRaidBg);
 		AddControl(mRaidTip);
@@ -564,12 +563,6 @@ public class UipHome : UiPageIReadyGo,
 		else if (button == mExtentRightContainer.mPromoteBtn)
 		{
 			GamePusherManager.Instance().GameShowPushUnit();
-		}
-		else if (button == mExtentRightContainer.mActiveExchangeBtn)
-		{
-			UipActiveExchange page = (UipActiveExchange)Singleton<UiManager>.Instance().GetUiPage(typeof(UipActiveExchange));
-			if (page && !page.IsVisible())
-				page.SetupPage(string.Empty);
 		}
 		else if (button == mExtentRightContainer.mItemShop)
 		{

@@ -1,7 +1,6 @@
 /// <summary>
-/// The ranking race page (home's stations button): the event's title and text, the player's place
-/// in the top list, a button that
-/// claims the award while one is waiting, one that starts the ranked race and one back home.
+/// The ranking race page (home's stations button): the event's title and text, a button that claims
+/// the award while one is waiting, one that starts the ranked race and one back home.
 /// </summary>
 [System.Serializable]
 public class UipStations : UiPage, IRanker
@@ -9,8 +8,6 @@ public class UipStations : UiPage, IRanker
 	public UiLabel mTitle;
 
 	public UiLabel mInfo;
-
-	public UiLabel mRank;
 
 	public UiButton mGetAwardBtn;
 
@@ -22,7 +19,6 @@ public class UipStations : UiPage, IRanker
 	{
 		AddControl(mTitle);
 		AddControl(mInfo);
-		AddControl(mRank);
 		AddControl(mGetAwardBtn);
 		AddControl(mStartBtn);
 		AddControl(mBackBtn);
@@ -74,7 +70,6 @@ public class UipStations : UiPage, IRanker
 
 	public void UpdateRanker(G2C_TopList topList)
 	{
-		mRank.SetText(topList.GetRank() + ". " + topList.GetName() + " " + topList.GetScore());
 	}
 
 	public void UpdateRankScore(int result)

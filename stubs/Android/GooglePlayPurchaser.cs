@@ -29,12 +29,10 @@ namespace com.FendaVex.IABForGooglePlay
         // Paid purchases not yet consumed: purchase json -> sku.
         private static readonly Dictionary<string, string> mOwned = new Dictionary<string, string>();
 
-        private static bool mDebugMode = false;
         private static int mOrderNumber = 0;
 
         public static void SetDebugMode(int debugMode)
         {
-            mDebugMode = debugMode != 0;
         }
 
         public static void Init(string base64EncodedPublicKey, int requestCode)

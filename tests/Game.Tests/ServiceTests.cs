@@ -47,12 +47,11 @@ public class ServiceTests : ServerTest
         Assert.Null(G.GameClient_GS);
     }
 
-    // Home's CD-key button, then the key typed on the device and sent.
+    // The CD-key page opened as its opener (not in the project) would, then the key typed on the device and sent.
     private static UipActiveExchange ExchangeKey(string typed)
     {
-        UipHome home = Page<UipHome>();
-        home.OnButtonClick(home.mExtentRightContainer.mActiveExchangeBtn, 0);
         UipActiveExchange page = Page<UipActiveExchange>();
+        page.SetupPage(string.Empty);
         Assert.True(page.IsVisible());
         page.OnButtonClick(page.mCdkey, 0);
         UnityPlayer.TypeText(typed);
