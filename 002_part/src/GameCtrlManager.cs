@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Keeps the game mode and the match in progress: BeginNewMatch records the mode chosen in the main
 /// menu and the match data and loads the match level; AbortMatch leaves it for the main menu level.
-/// The race itself has no code in the project, so the frame steps have nothing to run.
+/// The race itself has no code in the project, so the frame steps run only the camera refresh.
 /// </summary>
 public class GameCtrlManager : Singleton<GameCtrlManager>
 {
@@ -38,7 +38,7 @@ public class GameCtrlManager : Singleton<GameCtrlManager>
         mCurMode = EGameCtrlMode.NotPlaying;
         mLevelData = null;
         mCtrlData = null;
-        Application.LoadLevel(MAIN_MENU_LEVEL);
+        LoadLevel(MAIN_MENU_LEVEL);
     }
 
     public DataMainMenu GetDataMainMenu()
@@ -54,8 +54,15 @@ public class GameCtrlManager : Singleton<GameCtrlManager>
         mCurMode = mDataMainMenu.GetMode();
         mLevelData = levelData;
         mCtrlData = ctrlData;
-        Application.LoadLevel(levelData.GetLevelID());
+        LoadLevel(levelData.GetLevelID());
         return true;
+    }
+
+    // The root ends the scene's parts before the level goes.
+    private static void LoadLevel(int level)
+    {
+        HotBloodRacing.Instance().OnBeforeSceneDestroy();
+        Application.LoadLevel(level);
     }
 
     public object GetCurGameCtrl()
@@ -92,6 +99,7 @@ public class GameCtrlManager : Singleton<GameCtrlManager>
 
     public void LateUpdate(float deltaTime)
     {
+        CameraManager.Instance().Update(deltaTime);
     }
 
     public float BeginPauseLateUpdate()

@@ -2,14 +2,14 @@ using UnityEngine;
 
 /// <summary>
 /// Sits on a scene's entry object ("MainMenuLoader"); the root calls Load once it has started every
-/// subsystem. Load runs once.
+/// subsystem. Load does what comes between the login and the home page (FirstManager), then shows home.
 /// </summary>
 public class LoaderBase : MonoBehaviour
 {
-    private bool mLoaded = false;
-
     public void Load()
     {
-        mLoaded = true;
+        FirstManager.Instance().FirstLoadToDo();
+        FirstManager.Instance().GetRecheckInReward();
+        Singleton<UiManager>.Instance().GetUiPage(typeof(UipHome)).Show();
     }
 }

@@ -5,8 +5,8 @@ using System.Text;
 using UnityEngine;
 
 /// <summary>
-/// The player's saved values: kept in memory by key, written by Save to one text file under
-/// Application.persistentDataPath (a "key=value" line each, both escaped), read back when the first
+/// The player's saved values: kept in memory by key, written by each Set and by Save to one text file
+/// under Application.persistentDataPath (a "key=value" line each, both escaped), read back when the first
 /// instance is made. A missing or unreadable key gives the caller's default.
 /// </summary>
 public class PlayerSettingsManager
@@ -36,7 +36,7 @@ public class PlayerSettingsManager
 
     public void SetUInt(string key, uint value)
     {
-        mValues[key] = value.ToString();
+        SetValue(key, value.ToString());
     }
 
     public int GetInt(string key, int defaultVal)
@@ -47,7 +47,7 @@ public class PlayerSettingsManager
 
     public void SetInt(string key, int value)
     {
-        mValues[key] = value.ToString();
+        SetValue(key, value.ToString());
     }
 
     public bool GetBoolean(string key, bool defaultVal)
@@ -58,7 +58,7 @@ public class PlayerSettingsManager
 
     public void SetBoolean(string key, bool value)
     {
-        mValues[key] = value.ToString();
+        SetValue(key, value.ToString());
     }
 
     public byte GetByte(string key, byte defaultVal)
@@ -69,7 +69,7 @@ public class PlayerSettingsManager
 
     public void SetByte(string key, byte value)
     {
-        mValues[key] = value.ToString();
+        SetValue(key, value.ToString());
     }
 
     /// <summary>
@@ -96,7 +96,14 @@ public class PlayerSettingsManager
             if (text.Length > 0) text.Append('&');
             text.Append(Uri.EscapeDataString(pair.Key)).Append('=').Append(Uri.EscapeDataString(pair.Value ?? string.Empty));
         }
-        mValues[key] = text.ToString();
+        SetValue(key, text.ToString());
+    }
+
+    // Kept on disk at once, as the callers expect of a set value.
+    private void SetValue(string key, string value)
+    {
+        mValues[key] = value;
+        Save();
     }
 
     public void Save()

@@ -17,6 +17,9 @@ namespace com.unity3d.player
         // What SystemCaller reaches with GetStatic<AndroidJavaObject>("currentActivity").
         public static UnityPlayer currentActivity = new UnityPlayer();
 
+        // The SIM card's subscriber id (IMSI) of this sample device; the scene hands it to the game root.
+        public const string SimSubscriberId = "460001234567890";
+
         // What the game asked the device to open.
         public static string mLastUrl;
         public static string[] mLastShare;

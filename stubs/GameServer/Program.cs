@@ -8,10 +8,8 @@ public static class GameServerProgram
     {
         int port = args.Length > 0 ? int.Parse(args[0]) : 7201;
         GameServer server = GameServer.Start(port);
-        Console.WriteLine("Game server stand-in listening on 127.0.0.1:" + server.Port + " (Enter stops it)");
-        // Without a console input (run in the background) it serves until killed.
-        if (Console.ReadLine() == null) Thread.Sleep(Timeout.Infinite);
-        server.Stop();
+        Console.WriteLine("Game server stand-in listening on 127.0.0.1:" + server.Port + " until it is ended");
+        Thread.Sleep(Timeout.Infinite);
         return 0;
     }
 }

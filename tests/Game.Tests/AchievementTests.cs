@@ -206,7 +206,6 @@ public class AchievementTests : GameTest
         Assert.Equal(1u, TaskManager.Instance().GetCanAcceptCnt());
 
         PlayerSettingsManager.Instance().SetInt("Task_Day", 0);
-        PlayerSettingsManager.Instance().Save();
         ResetGame();
         StartGame();
 

@@ -6,7 +6,7 @@ using Xunit;
 /// </summary>
 public class EffectTests : GameTest
 {
-    // The camera refresh of a paused frame (the root's OnPauseLateUpdate) registers the player camera.
+    // A paused frame (the root's OnPauseLateUpdate) refreshes the player camera too.
     private static void PausedFrame()
     {
         Time.timeScale = 0f;
@@ -18,11 +18,10 @@ public class EffectTests : GameTest
     public void GlobalEffect_ShownOnceInPlayerCamera_HiddenRemoved_SceneChangeClearsTheCameras()
     {
         StartGame();
-        Frames(1);
         ScreenEffectManager manager = ScreenEffectManager.Instance();
         Assert.Null(manager.ShowEffectInPlayerCamera(EGlobalScreenEffect.WindLine));
 
-        PausedFrame();
+        Frames(1);
         Camera camera = CameraManager.Instance().GetPlayerCamera().GetCamera();
         ScreenCamera screen = manager.GetScreenCamera(camera);
         ScreenEffect effect = manager.ShowEffectInPlayerCamera(EGlobalScreenEffect.WindLine);
@@ -117,6 +116,21 @@ public class EffectTests : GameTest
         Assert.Null(plane.GetComponent<MeshFilter>().mesh);
         Assert.Null(GameObject.Find("MirrorCameraWater"));
         Assert.True(plane);
+    }
+
+    [Fact]
+    public void Mirror_ReleasedWhenTheMatchLeavesItsLevel()
+    {
+        StartGame();
+        new GameObject("Water");
+        MirrorManager.Instance().CreateMirrorObject(256, "Water", 4);
+        Frames(1);
+        RenderTexture texture = GameObject.Find("MirrorCameraWater").GetComponent<Camera>().targetTexture;
+
+        Singleton<GameCtrlManager>.Instance().AbortMatch();
+        Frames(1);
+
+        Assert.False(texture);
     }
 
     [Fact]

@@ -1,22 +1,28 @@
+using com.unity3d.player;
 using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The game root as the program starts it: Awake and OnEnable (Init starts every subsystem, then the
-/// first scene begins), the frame ticks, and the pause path when time is stopped.
+/// The game root as the program starts it: Awake and OnEnable (Init starts every subsystem, the
+/// main-menu entry loads home, then the first scene begins), the frame ticks, and the pause path when
+/// time is stopped.
 /// </summary>
-public class GameRootTests : GameTest
+public class GameRootTests : ServerTest
 {
     [Fact]
-    public void StartAndFrames_StartEverySubsystemWithoutError()
+    public void HostStartAndFrames_StartEverySubsystem_ShowHome_SendTheFirstLoginRequest()
     {
-        HotBloodRacing root = StartGame();
+        UseServer();
+        Program.Start();
 
         Assert.True(HotBloodRacing.IsLoadInstance());
-        Assert.Same(root, HotBloodRacing.Instance());
         Assert.Equal(60, Application.targetFrameRate);
         Assert.NotNull(GameObject.Find("HotBloodRacingDummyListen"));
+        Assert.True(Page<UipHome>().IsVisible());
+        Assert.Equal(UnityPlayer.SimSubscriberId, PlayerRankerManager.Instance().GetIMSICode());
 
+        // The server's answer to the first login's request turns on what it allows.
+        Assert.True(FramesUntil(() => CheatManager.Instance().IsShowExchangeAndRankAndActivity()));
         Frames(30);
 
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);

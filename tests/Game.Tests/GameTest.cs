@@ -47,7 +47,7 @@ public abstract class GameTest : IDisposable
         for (int i = 0; i < count; i++) Engine.Frame(deltaTime);
     }
 
-    /// <summary>Starts the game as the Host does: the root behaviour and the UiCommunicator object.</summary>
+    /// <summary>Starts the game root and the UiCommunicator object, without the scene's main-menu entry that the Host adds.</summary>
     protected static HotBloodRacing StartGame()
     {
         HotBloodRacing root = new GameObject("HotBloodRacing").AddComponent<HotBloodRacing>();

@@ -33,7 +33,6 @@ public class PlayerInfoTests : GameTest, IPropertyUpdate
     /// <summary>A new run of the program on the same save folder.</summary>
     private void Restart()
     {
-        PlayerSettingsManager.Instance().Save();
         ResetGame();
         Start();
     }

@@ -38,10 +38,19 @@ public class WalletTests : PlayTest, IWallet
     // A new run of the program on the same save.
     private static void Restart()
     {
-        PlayerSettingsManager.Instance().Save();
         ResetGame();
         StartGame();
         Frames(1);
+    }
+
+    [Fact]
+    public void CoinsSetWithoutASaveAreReadInTheNextRun()
+    {
+        Wallet.ChangeMoney(1234);
+
+        Restart();
+
+        Assert.Equal(1234u, Wallet.GetCurrMoney());
     }
 
     [Fact]
