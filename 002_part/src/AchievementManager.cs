@@ -31,24 +31,14 @@ public class AchievementManager
     }
 
     /// <summary>
-    /// Loads the table, then the saved bag over the table's start states, and gives the collector
-    /// back the counts it had (the collector does not save them itself).
+    /// Loads the table, then the saved bag over the table's start states, and has the collector
+    /// read back the counts it saved.
     /// </summary>
     public void Initialize()
     {
         LoadAchievementCfg();
         LoadBag();
-
-        Dictionary<EAchvDataType, uint> counts = new Dictionary<EAchvDataType, uint>();
-        foreach (Achievement achv in mAchievementDic.Values)
-        {
-            uint cnt;
-            counts.TryGetValue(achv.mType, out cnt);
-            if (achv.mFinishCnt > cnt)
-                counts[achv.mType] = achv.mFinishCnt;
-        }
-        foreach (KeyValuePair<EAchvDataType, uint> pair in counts)
-            AchievementCollector.Instance().InitAchieveData(pair.Key, pair.Value);
+        AchievementCollector.Instance().Initialize();
     }
 
     private void LoadAchievementCfg()

@@ -60,6 +60,11 @@ public class CharacterManager
 
         PlayerSettingsManager.Instance().SetBoolean(OWNED_CHARACTER + id, true);
         PlayerSettingsManager.Instance().Save();
+
+        int count = 0;
+        for (int i = 0; i < mCharacterList.Count; i++)
+            if (IsOwnedCharacter((int)mCharacterList[i].mID)) count++;
+        AchievementCollector.Instance().SyncAchieveData(EAchvDataType.DT_UnlockRoleCnt, (uint)count);
     }
 
     public bool IsOwnedCharacter(int id)

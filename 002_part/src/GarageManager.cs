@@ -54,6 +54,7 @@ public class GarageManager
         PlayerSettingsManager.Instance().Save();
 
         int count = GetBuyCarCount();
+        AchievementCollector.Instance().SyncAchieveData(EAchvDataType.DT_UnlockCarCnt, (uint)count);
         BeginNotify();
         for (int i = 0; i < mNotifyList.Count; i++)
             mNotifyList[i].OnChangeCarCount(count);

@@ -146,9 +146,10 @@ public class UipBuyGems : UiDialogIReadyGo, IPurchase, IWallet
 		}
 		else
 		{
-			// The monthly card button is handled elsewhere, so this page does nothing for it.
+			// The monthly card button orders the month card, IAP 10005.
 			if (RuntimeServices.EqualityOperator((object)button, (object)uipBuyGems.mBuyGemPad.mBuyMouthCard.mClickBtn))
 			{
+				WalletManager.Instance().PurchaseOrderGem(10005);
 				return;
 			}
 			UiBuyGem[] gemItems = uipBuyGems.mBuyGemPad.mBuyGemItem;
@@ -252,9 +253,9 @@ public class UipBuyGems : UiDialogIReadyGo, IPurchase, IWallet
 
 	public virtual void onPurchaseSuccessed(int type)
 	{
-		// Only code 10008, the monthly card, is handled here; other purchase types change nothing
+		// Only code 10005, the monthly card, is handled here; other purchase types change nothing
 		// on this page.
-		if (type == 10008)
+		if (type == 10005)
 		{
 			Singleton<MonthCardManager>.Instance().buyMounthCard();
 			this.mBuyGemPad.mBuyMouthCard.RefreshUI();

@@ -152,6 +152,31 @@ public class AchievementTests : GameTest
     }
 
     [Fact]
+    public void CountsReadBackAfterARestart()
+    {
+        StartGame();
+        Win(1);
+        Win(1);    // 101 waits to be taken: only the collector holds the second win
+
+        ResetGame();
+        StartGame();
+        AchievementManager.Instance().OnAchieveAccepted(101);
+
+        Assert.Equal(2u, Achv(102).mFinishCnt);
+    }
+
+    [Fact]
+    public void ACarWonInAChestFinishesTheUnlockCarAchievement()
+    {
+        StartGame();
+        Assert.Equal(EAchvState.State_Unlock, Achv(401).mState);
+
+        ChestManager.Instance().OnProcessChestReward(5);    // car 12005
+
+        Assert.Equal(EAchvState.State_Finish, Achv(401).mState);
+    }
+
+    [Fact]
     public void BuyingPropsAdvancesTheMatchingTasks()
     {
         StartGame();

@@ -204,6 +204,22 @@ public class WalletTests : PlayTest, IWallet
     }
 
     [Fact]
+    public void GemShop_MonthCardItem_OrdersTheCard_AndShowsItsDaysOncePaid()
+    {
+        UiBuyMouthCard card = Page<UipBuyGems>().mBuyGemPad.mBuyMouthCard;
+        card.mClickBtn.mRect = new Rect(0, 50, 200, 90);
+        Wallet.SetIsAgreeAge(true, false);
+        Wallet.PurchaseGem();
+        GooglePlayPurchaser.AnswerPaid = true;
+
+        Click(card.mClickBtn);
+        Frames(1);
+
+        Assert.Equal(new[] { "month_card" }, GooglePlayPurchaser.PurchaseRequests);
+        Assert.Equal("30", card.mDaysLbl.GetText());
+    }
+
+    [Fact]
     public void GemShop_TitleButtonsSwitchPads_ARechargeItemExchangesItsGoldMeal()
     {
         // The layout (the page's prefab in the game): title buttons, and five gold meals on the gold pad.
