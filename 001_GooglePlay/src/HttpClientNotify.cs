@@ -8,9 +8,11 @@ public partial class HttpClientBase
     /// </summary>
     private void Notify_OnHttpResponse(HttpRequest request)
     {
+        mNotifyList.BeginNotify();
         for (int i = 0; i < mNotifyList.Count; ++i)
         {
             mNotifyList[i].OnHttpResponse(request);
         }
+        mNotifyList.EndNotify();
     }
 }

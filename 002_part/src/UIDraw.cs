@@ -10,10 +10,11 @@ public class UIDraw
 	private const int DEFAULT_FONT_SIZE = 20;
 
 	/// <summary>
-	/// The engine stand-in has no text output (no GUI.Label), so nothing is drawn.
+	/// Hands the text to the engine's GUI.Label.
 	/// </summary>
 	public static void DrawText(Rect rect, string text, UIFont font, UITextStyle style, UITextAlign align, bool flag)
 	{
+		GUI.Label(rect, text);
 	}
 
 	public static Vector2 CalcTextSize(string text, UIFont font, UITextStyle style, bool flag)

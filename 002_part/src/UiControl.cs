@@ -159,8 +159,8 @@ public class UiControl
 	}
 
 	/// <summary>
-	/// The offset of the list this control scrolls in; it is taken off the control's place on
-	/// screen, so clicks land where the control is drawn.
+	/// The offset of the list this control scrolls in (the list takes it off the places of its
+	/// rows, in drawing and in GetGlobalRect).
 	/// </summary>
 	public virtual void SetScrollOffset(Vector2 offset)
 	{
@@ -173,7 +173,8 @@ public class UiControl
 	}
 
 	/// <summary>
-	/// The rect in page coordinates: each parent's place (less its scroll offset) added.
+	/// The rect in page coordinates: each parent's place (less the offset of a list it scrolls in)
+	/// added, so clicks land where the control is drawn.
 	/// </summary>
 	public Rect GetGlobalRect()
 	{
@@ -181,8 +182,9 @@ public class UiControl
 		float y = 0f;
 		for (UiControl c = this; c != null; c = c.mParent)
 		{
-			x += c.mRect.x - c._ScrollOffset.x;
-			y += c.mRect.y - c._ScrollOffset.y;
+			UiScrollList list = c.mParent as UiScrollList;
+			x += c.mRect.x - (list != null ? list._scrolloffset.x : 0f);
+			y += c.mRect.y - (list != null ? list._scrolloffset.y : 0f);
 		}
 		return new Rect(x, y, mRect.width, mRect.height);
 	}

@@ -17,6 +17,8 @@ public class UiManager : Singleton<UiManager>
 	private GameObject mRootObject;
 	private Font mSkinFont;
 	private UiButton mPressedButton;
+	private UiScrollList mDragList;
+	private Vector2 mDragPos;
 
 	public UiPage GetUiPage(Type pageType)
 	{
@@ -162,7 +164,7 @@ public class UiManager : Singleton<UiManager>
 	}
 
 	/// <summary>
-	/// One GUI event (called from the root's OnGUI): a mouse press or release goes to the page
+	/// One GUI event (called from the root's OnGUI): a mouse press, drag or release goes to the page
 	/// that takes the input, then every shown page draws (the modal ones last).
 	/// </summary>
 	internal void OnGUI()
@@ -170,7 +172,7 @@ public class UiManager : Singleton<UiManager>
 		Event e = Event.current;
 		if (e == null)
 			return;
-		if (e.type == EventType.MouseDown || e.type == EventType.MouseUp)
+		if (e.type == EventType.MouseDown || e.type == EventType.MouseUp || e.type == EventType.MouseDrag)
 			HandleMouse(e.type, e.mousePosition);
 
 		UiRenderState renderState = new UiRenderState(e.type);
@@ -185,9 +187,10 @@ public class UiManager : Singleton<UiManager>
 		}
 	}
 
-	private void HandleMouse(EventType type, Vector2 pos)
+	// The control of type T at pos on the pages that take the input.
+	private T FindControlAt<T>(Vector2 pos) where T : UiControl
 	{
-		UiButton button = null;
+		T found = null;
 		UiPage inputPage = null;
 		for (int i = mShownPages.Count - 1; i >= 0 && inputPage == null; i--)
 		{
@@ -196,20 +199,35 @@ public class UiManager : Singleton<UiManager>
 		}
 		if (inputPage != null)
 		{
-			button = inputPage.FindButtonAt(pos);
+			found = inputPage.FindControlAt<T>(pos);
 		}
 		else
 		{
-			for (int i = mShownPages.Count - 1; i >= 0 && button == null; i--)
+			for (int i = mShownPages.Count - 1; i >= 0 && found == null; i--)
 			{
 				if (mShownPages[i])
-					button = mShownPages[i].FindButtonAt(pos);
+					found = mShownPages[i].FindControlAt<T>(pos);
 			}
 		}
+		return found;
+	}
 
+	// A press on a list and a drag scroll it by the drag.
+	private void HandleMouse(EventType type, Vector2 pos)
+	{
+		if (type == EventType.MouseDrag)
+		{
+			if (mDragList != null)
+				mDragList.ScrollBy(new Vector2(mDragPos.x - pos.x, mDragPos.y - pos.y));
+			mDragPos = pos;
+			return;
+		}
+		UiButton button = FindControlAt<UiButton>(pos);
 		if (type == EventType.MouseDown)
 		{
 			ReleasePressedButton();
+			mDragList = FindControlAt<UiScrollList>(pos);
+			mDragPos = pos;
 			if (button != null)
 			{
 				mPressedButton = button;
@@ -246,6 +264,7 @@ public class UiManager : Singleton<UiManager>
 		if (mPressedButton != null)
 			mPressedButton.SetPressed(false);
 		mPressedButton = null;
+		mDragList = null;
 	}
 
 	private void EnsureRoot()

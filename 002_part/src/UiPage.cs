@@ -153,9 +153,11 @@ public class UiPage : MonoBehaviour
 		return mVisible;
 	}
 
+	// A page with guest controls (a mask) takes the input as a modal page does: a tap reaches only
+	// what it lets through.
 	internal bool IsModal()
 	{
-		return mModal;
+		return mModal || mGuestControlList.Count > 0;
 	}
 
 	public void SetAlpha(float alpha)
@@ -299,24 +301,24 @@ public class UiPage : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The button a click at pos lands on: a guest control in a mask hole first, then the page's
-	/// own controls, the last drawn (and a child before its parent) first.
+	/// The button (or other control of type T) a click at pos lands on: a guest control in a mask
+	/// hole first, then the page's own controls, the last drawn (and a child before its parent) first.
 	/// </summary>
-	internal UiButton FindButtonAt(Vector2 pos)
+	internal T FindControlAt<T>(Vector2 pos) where T : UiControl
 	{
 		for (int i = mGuestControlList.Count - 1; i >= 0; i--)
 		{
 			if (!InMaskHole(pos))
 				break;
-			UiButton guest = FindButtonAt(mGuestControlList[i], pos);
+			T guest = FindControlAt<T>(mGuestControlList[i], pos);
 			if (guest != null)
 				return guest;
 		}
 		for (int i = mControlList.Count - 1; i >= 0; i--)
 		{
-			UiButton button = FindButtonAt(mControlList[i], pos);
-			if (button != null)
-				return button;
+			T found = FindControlAt<T>(mControlList[i], pos);
+			if (found != null)
+				return found;
 		}
 		return null;
 	}
@@ -331,20 +333,31 @@ public class UiPage : MonoBehaviour
 		return false;
 	}
 
-	private static UiButton FindButtonAt(UiControl ctrl, Vector2 pos)
+	private static T FindControlAt<T>(UiControl ctrl, Vector2 pos) where T : UiControl
 	{
 		if (!ctrl.IsVisible())
 			return null;
 		List<UiControl> children = ctrl.Children();
 		for (int i = children.Count - 1; i >= 0; i--)
 		{
-			UiButton child = FindButtonAt(children[i], pos);
+			T child = FindControlAt<T>(children[i], pos);
 			if (child != null)
 				return child;
 		}
-		UiButton button = ctrl as UiButton;
-		if (button != null && button.IsEnable() && button.GetGlobalRect().Contains(pos))
-			return button;
+		T found = ctrl as T;
+		if (found != null && found.IsEnable() && found.GetGlobalRect().Contains(pos) && InShownParents(found, pos))
+			return found;
 		return null;
+	}
+
+	// Inside every parent's rect (the groups that clip its drawing), and every parent shown.
+	private static bool InShownParents(UiControl ctrl, Vector2 pos)
+	{
+		for (UiControl p = ctrl.GetParentCtrl(); p != null; p = p.GetParentCtrl())
+		{
+			if (!p.IsVisible() || !p.GetGlobalRect().Contains(pos))
+				return false;
+		}
+		return true;
 	}
 }

@@ -41,6 +41,15 @@ public class UiScrollList : UiControl
 		mContainRect = new Rect(0f, 0f, w, h);
 	}
 
+	/// <summary>
+	/// A drag by delta scrolls the list, within its content (AutoCaclContainRect).
+	/// </summary>
+	internal void ScrollBy(Vector2 delta)
+	{
+		_scrolloffset.x = Mathf.Max(0f, Mathf.Min(_scrolloffset.x + delta.x, mContainRect.width - GetWidth()));
+		_scrolloffset.y = Mathf.Max(0f, Mathf.Min(_scrolloffset.y + delta.y, mContainRect.height - GetHeight()));
+	}
+
 	public List<UiControl> GetChildList()
 	{
 		return _ChildList;
@@ -54,11 +63,13 @@ public class UiScrollList : UiControl
 	protected override void Draw(UiRenderState renderState)
 	{
 		GUI.BeginGroup(GetRect());
+		GUI.BeginGroup(new Rect(-_scrolloffset.x, -_scrolloffset.y, GetWidth() + _scrolloffset.x, GetHeight() + _scrolloffset.y));
 		for (int i = 0; i < _ChildList.Count; i++)
 		{
 			_ChildList[i].SetScrollOffset(_scrolloffset);
 			_ChildList[i].Render(renderState);
 		}
+		GUI.EndGroup();
 		GUI.EndGroup();
 	}
 }

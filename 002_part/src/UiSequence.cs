@@ -73,7 +73,8 @@ public class UiSequence : UiIntervalAction
 
 	/// <summary>
 	/// Finishes the first action (progress 1) before the second starts, so a skipped first action
-	/// still reaches its end; an instant action that has run is not run again.
+	/// still reaches its end; an instant action that has run is not run again. Going back over the
+	/// split (an ease that bounces) goes on with the first action from where it first started.
 	/// </summary>
 	public override void Update(float deltaTime)
 	{
@@ -97,12 +98,10 @@ public class UiSequence : UiIntervalAction
 			{
 				mActionOne.StartWithTarget(mTarget);
 				mActionOne.Update(1f);
-				mActionOne.Stop();
 			}
 			else if (mLast == 0)
 			{
 				mActionOne.Update(1f);
-				mActionOne.Stop();
 			}
 		}
 		else if (mLast == 1)
@@ -114,7 +113,7 @@ public class UiSequence : UiIntervalAction
 		UiFiniteTimeAction action = found == 0 ? mActionOne : mActionTwo;
 		if (found == mLast && action.IsDone())
 			return;
-		if (found != mLast)
+		if (found != mLast && mLast != 1)
 			action.StartWithTarget(mTarget);
 		action.Update(newT);
 		mLast = found;

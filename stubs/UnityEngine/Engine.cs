@@ -77,7 +77,7 @@ namespace UnityEngine
             FlushDestroyQueue();
         }
 
-        // Queues one input event (MouseDown / MouseUp at a point, in GUI coordinates) for the next frame.
+        // Queues one input event (MouseDown / MouseDrag / MouseUp at a point, in GUI coordinates) for the next frame.
         public static void QueueEvent(EventType type, Vector2 mousePosition)
         {
             mEventQueue.Enqueue(new Event(type, mousePosition));

@@ -191,6 +191,7 @@ namespace UnityEngine
     {
         MouseDown = 0,
         MouseUp = 1,
+        MouseDrag = 3,
         Repaint = 7,
         [Obsolete("Use Repaint")]
         repaint = 7,

@@ -57,25 +57,43 @@ public class HomeTests : PlayTest
     }
 
     [Fact]
-    public void ExtendButtonTogglesBothContainers()
+    public void ExtendButtonTogglesBothContainersAndOnlyAnOpenOneTakesTaps()
     {
         StartGame();
-        UipHome home = ShowHome();
+        UipHome home = Page<UipHome>();
+        home.mExtentDownContainer.mRect = new Rect(1100, 100, 80, 0);
+        home.mExtentDownContainer.mAchievementBtn.mRect = new Rect(0, 0, 80, 80);
+        ShowHome();
         Frames(30);
         Assert.Equal(0f, home.mExtentRightContainer.GetWidth());
         Assert.Equal(0f, home.mExtentDownContainer.GetHeight());
+        Click(home.mExtentDownContainer.mAchievementBtn);
+        Assert.False(Page<UipAchievement>().IsVisible());
 
         home.OnButtonClick(home.mExtendBtn, 0);
         Frames(30);
         Assert.Equal(home.mExtentRightContainer.ExtentWidth, home.mExtentRightContainer.GetWidth(), 2);
         Assert.Equal(home.mExtentDownContainer.ExtentHeight, home.mExtentDownContainer.GetHeight(), 2);
         Assert.Equal(135f, home.mExtendBtn.mRotation, 2);
+        Click(home.mExtentDownContainer.mAchievementBtn);
+        Assert.True(Page<UipAchievement>().IsVisible());
 
         home.OnButtonClick(home.mExtendBtn, 0);
         Frames(30);
         Assert.Equal(0f, home.mExtentRightContainer.GetWidth(), 2);
         Assert.Equal(0f, home.mExtentDownContainer.GetHeight(), 2);
         Assert.Equal(0f, home.mExtendBtn.mRotation, 2);
+    }
+
+    [Fact]
+    public void OneCycleOfTheServiceButtonShakeEndsWhereItBegan()
+    {
+        StartGame();
+        UiControl button = Page<UipHome>().mRightPad.mCustomService;
+        float place = button.GetX();
+        ShowHome();
+        Frames(90);                                        // the 0.6 s shake and most of its 1 s wait
+        Assert.Equal(place, button.GetX(), 2);
     }
 
     [Fact]
@@ -195,11 +213,13 @@ public class HomeTests : PlayTest
     {
         StartGame();
         UipHome home = Page<UipHome>();
-        // The layout names the two controls the tutorial points at.
+        // The layout names the two controls the tutorial points at; the pad holds them.
+        home.mBottomPad.mRect = new Rect(0, 0, 1280, 720);
         home.mBottomPad.mGarageBtn.SetName("CarShop");
         home.mBottomPad.mGarageBtn.SetRect(new Rect(100, 600, 120, 80));
         home.mBottomPad.mCareerBtn.SetName("GotoStroy");
         home.mBottomPad.mCareerBtn.SetRect(new Rect(300, 600, 120, 80));
+        home.mBottomPad.mDriverBtn.SetRect(new Rect(500, 600, 120, 80));
         TutorialMaskManager.Instance().GoOnTutorial(12);   // where the race tutorial leaves it
         UipTutorialMask mask = TutorialMaskManager.Instance().GetUipTutorialMask();
 
@@ -214,6 +234,8 @@ public class HomeTests : PlayTest
         Assert.True(mask.IsVisible());
         Assert.True(mask.ContainGuestControl(home.mBottomPad.mGarageBtn));
 
+        Click(home.mBottomPad.mDriverBtn);                 // the mask holds away from its hole
+        Assert.False(Page<UipCharacter>().IsVisible());
         Click(home.mBottomPad.mGarageBtn);                 // through the mask's hole
         Assert.True(Page<UipCarShop>().IsVisible());
         Assert.False(mask.IsVisible());

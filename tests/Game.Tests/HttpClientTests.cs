@@ -77,7 +77,12 @@ public class HttpClientTests : GameTest
     private class Notify : INotifyHttpClient
     {
         public readonly List<string> Responses = new List<string>();
-        public void OnHttpResponse(HttpRequest request) { Responses.Add(request.pIsFinish + ":" + request.pResponseString); }
+        public HttpClientBase LeaveOnResponse;
+        public void OnHttpResponse(HttpRequest request)
+        {
+            Responses.Add(request.pIsFinish + ":" + request.pResponseString);
+            if (LeaveOnResponse != null) LeaveOnResponse.UnregisterNotify(this);
+        }
     }
 
     /// <summary>Ticks the client (as the game does each frame) until the condition holds.</summary>
@@ -123,6 +128,21 @@ public class HttpClientTests : GameTest
 
         Pump(() => own && notify.Responses.Count > 0);
         Assert.Equal(new[] { "True:?q=2" }, notify.Responses);
+    }
+
+    [Fact]
+    public void NotifyLeavingInItsResponse_NextNotifyStillGetsIt()
+    {
+        Notify leaving = new Notify { LeaveOnResponse = mClient }, next = new Notify();
+        mClient.RegisterNotify(leaving);
+        mClient.RegisterNotify(next);
+        mClient.BeginGetRequest(mServer.Url + "get?q=1");
+        Pump(() => leaving.Responses.Count > 0);
+        Assert.Equal(new[] { "True:?q=1" }, next.Responses);
+
+        mClient.BeginGetRequest(mServer.Url + "get?q=2");
+        Pump(() => next.Responses.Count > 1);
+        Assert.Single(leaving.Responses);
     }
 
     [Fact]

@@ -159,6 +159,27 @@ public class UiFrameworkTests : PlayTest
     }
 
     [Fact]
+    public void ARowOfADraggedListIsHitWhereItIsDrawn()
+    {
+        StartGame();
+        PlayerInfoManager.Instance().BuyItem((int)PropType.EPT_Shield, 3);   // finishes 1003, the second row
+        UipTask page = Page<UipTask>();
+        page.mTaskList.mRect = new Rect(100, 100, 600, 100);
+        page.mTaskElem.mRect = new Rect(0, 0, 600, 100);
+        page.mTaskElem.mAcceptBtn.mRect = new Rect(500, 20, 80, 60);
+        page.ShowModal();
+        uint money = WalletManager.Instance().GetCurrMoney();
+
+        // Dragged up by a row, the second row lies where the first was.
+        Engine.QueueEvent(EventType.MouseDown, new Vector2(200, 190));
+        Engine.QueueEvent(EventType.MouseDrag, new Vector2(200, 90));
+        Engine.QueueEvent(EventType.MouseUp, new Vector2(200, 90));
+        Frames(1);
+        Click(new Vector2(640, 150));
+        Assert.Equal(money + 300, WalletManager.Instance().GetCurrMoney());
+    }
+
+    [Fact]
     public void FadeOutOfADialogEndsInItsAnimCallBackHide()
     {
         UipActiveExchange dialog = (UipActiveExchange)Singleton<UiManager>.Instance().GetUiPage(typeof(UipActiveExchange));

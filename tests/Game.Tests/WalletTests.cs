@@ -214,9 +214,9 @@ public class WalletTests : PlayTest, IWallet
         UiRecharge[] items = new UiRecharge[5];
         for (int i = 0; i < items.Length; i++)
         {
-            items[i] = new UiRecharge();
+            items[i] = new UiRecharge { mRect = new Rect(i * 100, 0, 90, 90) };
             items[i].mClickBtn = new UiFancyButton();
-            items[i].mClickBtn.mRect = new Rect(i * 100, 0, 90, 90);
+            items[i].mClickBtn.mRect = new Rect(0, 0, 90, 90);
         }
         shop.mBuyMoneyPad.mRechargeItem = items;
         shop.mBuyMoneyPad.AddChild(items);
