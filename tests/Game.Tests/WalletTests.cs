@@ -215,8 +215,11 @@ public class WalletTests : PlayTest, IWallet
     [Fact]
     public void GemShop_MonthCardItem_OrdersTheCard_AndShowsItsDaysOncePaid()
     {
-        UiBuyMouthCard card = Page<UipBuyGems>().mBuyGemPad.mBuyMouthCard;
-        card.mClickBtn.mRect = new Rect(0, 50, 200, 90);
+        BuyGemPad pad = Page<UipBuyGems>().mBuyGemPad;
+        pad.mRect = new Rect(0, 0, 1280, 720);
+        UiBuyMouthCard card = pad.mBuyMouthCard;
+        card.mRect = new Rect(0, 50, 200, 90);
+        card.mClickBtn.mRect = new Rect(0, 0, 200, 90);
         Wallet.SetIsAgreeAge(true, false);
         Wallet.PurchaseGem();
         GooglePlayPurchaser.AnswerPaid = true;
