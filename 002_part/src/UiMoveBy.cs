@@ -1,13 +1,15 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the target by an offset from where it is.
+/// Moves the target by an offset, each update by the step since the last, so moves running
+/// together add up.
 /// </summary>
 [System.Serializable]
 public class UiMoveBy : UiIntervalAction
 {
 	protected Vector2 mDelta;
 	protected Vector2 mStartPosition;
+	protected float mLastTime;
 
 	public static UiMoveBy Create(float duration, Vector2 delta)
 	{
@@ -21,13 +23,16 @@ public class UiMoveBy : UiIntervalAction
 	{
 		base.StartWithTarget(target);
 		mStartPosition = target.GetPos();
+		mLastTime = 0f;
 	}
 
 	public override void Update(float deltaTime)
 	{
 		if (mTarget == null)
 			return;
-		mTarget.SetPos(mStartPosition.x + mDelta.x * deltaTime, mStartPosition.y + mDelta.y * deltaTime);
+		Vector2 pos = mTarget.GetPos();
+		mTarget.SetPos(pos.x + mDelta.x * (deltaTime - mLastTime), pos.y + mDelta.y * (deltaTime - mLastTime));
+		mLastTime = deltaTime;
 	}
 
 	public override UiFiniteTimeAction Reverse()

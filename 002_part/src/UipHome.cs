@@ -255,6 +255,8 @@ public class UipHome : UiPageIReadyGo,
 		mExtentRightContainer.HideAnimation();
 		mExtentDownContainer.SetHeight(0);
 		mExtentDownContainer.HideAnimation();
+		mExtendBtn.SetRotation(0);
+		mIsExtend = false;
 
 		HideExchange();
 		
@@ -563,6 +565,12 @@ public class UipHome : UiPageIReadyGo,
 		else if (button == mExtentRightContainer.mPromoteBtn)
 		{
 			GamePusherManager.Instance().GameShowPushUnit();
+		}
+		else if (button == mExtentRightContainer.mActiveExchangeBtn)
+		{
+			UipActiveExchange page = (UipActiveExchange)Singleton<UiManager>.Instance().GetUiPage(typeof(UipActiveExchange));
+			if (page && !page.IsVisible())
+				page.SetupPage(string.Empty);
 		}
 		else if (button == mExtentRightContainer.mItemShop)
 		{

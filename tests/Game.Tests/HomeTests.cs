@@ -97,6 +97,50 @@ public class HomeTests : PlayTest
     }
 
     [Fact]
+    public void AfterAReturnToHomeOneTapOnExtendOpensThePanels()
+    {
+        StartGame();
+        UipHome home = ShowHome();
+        home.OnButtonClick(home.mExtendBtn, 0);
+        Frames(30);
+        home.Hide();
+        ShowHome();
+        Frames(30);
+
+        home.OnButtonClick(home.mExtendBtn, 0);
+        Frames(30);
+        Assert.Equal(home.mExtentRightContainer.ExtentWidth, home.mExtentRightContainer.GetWidth(), 2);
+        Assert.Equal(135f, home.mExtendBtn.mRotation, 2);
+    }
+
+    [Fact]
+    public void AfterHomeIsShownTwiceTheServiceButtonEndsEachCycleWhereItBegan()
+    {
+        StartGame();
+        UiControl button = Page<UipHome>().mRightPad.mCustomService;
+        float place = button.GetX();
+        ShowHome().Hide();
+        Frames(30);
+        ShowHome();
+        for (int cycle = 0; cycle < 3; cycle++)
+        {
+            Frames(cycle == 0 ? 50 : 96);                  // both shakes in their wait; a cycle is 96 frames
+            Assert.Equal(place, button.GetX(), 2);
+        }
+    }
+
+    [Fact]
+    public void TapOnTheShownExchangeButtonOpensTheCdKeyPage()
+    {
+        StartGame();
+        UipHome home = ShowHome();
+        home.mExtentRightContainer.mActiveExchangeBtn.mRect = new Rect(1000, 600, 80, 80);
+        home.ShowExchange();
+        Click(home.mExtentRightContainer.mActiveExchangeBtn);
+        Assert.True(Page<UipActiveExchange>().IsVisible());
+    }
+
+    [Fact]
     public void ChestButtonOpensTheChestPage()
     {
         GameServer server = GameServer.Start(0);
