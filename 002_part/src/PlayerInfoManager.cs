@@ -134,13 +134,13 @@ public class PlayerInfoManager {
 	}
 	#region tatal time
 	/// <summary>
-	/// The elapsed time is cast to uint, so the fraction of a second is dropped on every call. With
-	/// mLastTime at 10.0 and Time.time at 12.7, 2 is added and mLastTime becomes 12.7, so 0.7 s is
-	/// lost. mLastTime starts at 0, so the first call counts from startup.
+	/// Whole seconds are added and the fraction is carried to the next call: with mLastTime at 10.0
+	/// and Time.time at 12.7, 2 is added and mLastTime becomes 12.0. mLastTime starts at 0, so the
+	/// first call counts from startup.
 	/// </summary>
 	public void UpdateTotalTime()	{
 		mTotalTime += (uint)(Time.time - mLastTime);
-		mLastTime = Time.time;
+		mLastTime += (uint)(Time.time - mLastTime);
 
 		PlayerSettingsManager.Instance().SetUInt(TOTAL_TIME, mTotalTime);
 	}

@@ -260,10 +260,10 @@ public class PlayerRankerManager
 		SystemCaller.Instance().CancelLoadingDialog();
 		Singleton<NetworkManager>.Instance().EndClient();
 
-		// getTime is stamped on every receive, including a replay of the cached list from
-		// RequestRankingList.
+		// Only a list from the server is stamped; a replay of the cached list keeps its time.
+		if (mResult.list != topList)
+			mResult.getTime = Time.realtimeSinceStartup;
 		mResult.list = topList;
-		mResult.getTime = Time.realtimeSinceStartup;
 
 		// Name, best score and mobile number are taken from the server list before listeners run,
 		// so their callbacks see updated user data.
@@ -618,8 +618,8 @@ public class PlayerRankerManager
 		Singleton<NetworkManager>.Instance().EndClient();
 		SystemCaller.Instance().CancelLoadingDialog();
 
-		// Code 1 is a successful claim. 1019 and 1020 show distinct failure texts, and any other
-		// code reuses the 1301 text.
+		// Code 1 is a successful claim; 1020 is already claimed, and 1019 or any other code a
+		// failed claim.
 		switch (msgCode)
 		{
 			case 1:
@@ -665,7 +665,7 @@ public class PlayerRankerManager
 				{
 					// 领取奖励失败
 					this.GetAwardResultPop(GameMessageManager.Instance().GetString(1300),
-						GameMessageManager.Instance().GetString(1301), GameMessageManager.Instance().GetString(1020));
+						GameMessageManager.Instance().GetString(1302), GameMessageManager.Instance().GetString(1020));
 				}
 				break;
 		}

@@ -92,13 +92,16 @@ public class ScreenEffect
 	}
 	
 	/// <summary>
-	/// Reviving does not reset mPassLifeTime or mIsStarted, so call ResetPassTime to get a full
-	/// life again.
+	/// A revived effect lives its full time again and activates on its next update.
 	/// </summary>
 	public virtual void Born()
 	{
 		if( mIsLive == false )
+		{
 			mIsLive = true;
+			mIsStarted = false;
+			ResetPassTime();
+		}
 	}
 	
 	/// <summary>

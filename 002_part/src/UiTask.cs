@@ -86,11 +86,9 @@ public class UiTask : UiControl
 		this.AddChild(mAcceptedFlag);
 	}
 
-	/// <summary>
-	/// This is overridden with an empty body, so the task name label is never set from here.
-	/// </summary>
 	public override void SetName(string name)
 	{
+		mName.SetText(name);
 	}
 	
 	public virtual void SetContent(string content)

@@ -177,8 +177,6 @@ public class UipAchievement : UiDialog, IAchievement
 				}
 			}
 			UiAchievement achieveUi = new UiAchievement(this.mAchvElem);
-			// posY grows before SetPos, so the first row sits one row height below the top.
-			posY += ((UiControl)(object)this.mAchvElem).GetHeight();
 			string nameText = StringEx.ComposeString(GameMessageManager.Instance().GetString(1186), new string[1] { achivCfg.mName });
 			string stepText = StringEx.ComposeString(GameMessageManager.Instance().GetString(1187), new uint[2]
 			{
@@ -186,6 +184,7 @@ public class UipAchievement : UiDialog, IAchievement
 				mgr.GetAchieveCntByType(achievement.mType)
 			});
 			((UiControl)(object)achieveUi).SetPos(0f, posY);
+			posY += ((UiControl)(object)this.mAchvElem).GetHeight();
 			achieveUi.SetName(RuntimeServices.op_Addition(nameText, stepText));
 			achieveUi.SetContent(achivCfg.mContent);
 			achieveUi.SetStar(achivCfg.mStarCnt);
@@ -226,7 +225,6 @@ public class UipAchievement : UiDialog, IAchievement
 			if (achivFromBag == null || achivFromBag.mState != EAchvState.State_Finish)
 			{
 				List<UiControl> childList = this.mAchivList.GetChildList();
-				float scrollOffsetY = this.mAchivList._scrolloffset.y;
 				UiAchievement target = null;
 				int posY = 0;
 				bool placed = false;
@@ -250,9 +248,7 @@ public class UipAchievement : UiDialog, IAchievement
 							break;
 						}
 						((UiControl)(object)achieveUi).SetY((float)posY);
-						// The scroll offset is added to every step, so row spacing depends on the
-						// current scroll position.
-						posY = (int)(posY + (((UiControl)(object)achieveUi).GetHeight() + scrollOffsetY));
+						posY = (int)(posY + ((UiControl)(object)achieveUi).GetHeight());
 					}
 				}
 				// When no accepted row follows, the target goes to the end of the list.

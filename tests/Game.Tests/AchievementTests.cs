@@ -73,17 +73,19 @@ public class AchievementTests : GameTest
         page.ShowWithCallback(null);
 
         List<UiAchievement> rows = Rows(page);
+        Assert.Equal(0f, rows[0].GetY());
         Assert.Equal(new[] { 101, 701 }, rows.Take(2).Select(r => r.GetUserData()).OrderBy(i => i));
         Assert.All(rows.Skip(2), r => Assert.Equal(EAchvState.State_Unlock, Achv((uint)r.GetUserData()).mState));
 
         uint money = WalletManager.Instance().GetCurrMoney();
         UiAchievement winRow = rows.First(r => r.GetUserData() == 101);
+        page.mAchivList._scrolloffset.y = 120f;
         page.OnButtonClick(winRow.mAcceptBtn, 0);
         Assert.Equal(money + 200, WalletManager.Instance().GetCurrMoney());
         Assert.Equal(102, winRow.GetUserData());
         Assert.Equal(EAchvState.State_Unlock, Achv(102).mState);
         Assert.Equal(rows.Max(r => r.GetY()), winRow.GetY());
-        Assert.Equal(new HashSet<float>(rows.Select(r => r.GetY())).Count, rows.Count);
+        Assert.Equal(rows.Select((r, i) => i * 40f), rows.Select(r => r.GetY()).OrderBy(y => y));
 
         UiAchievement shadowRow = rows.First(r => r.GetUserData() == 701);
         page.OnButtonClick(shadowRow.mAcceptBtn, 0);
@@ -206,6 +208,7 @@ public class AchievementTests : GameTest
 
         List<UiTask> rows = page.mTaskList.GetChildList().Cast<UiTask>().ToList();
         UiTask row = rows.First(r => r.GetUserData() == 1001);
+        Assert.Equal("Nitro Buyer", row.mName.GetText());
         Assert.True(row.mAcceptBtn.mEnable);
         Assert.False(row.mAcceptedFlag.IsVisible());
         Assert.Equal(300, Value(row.mRewardNum));

@@ -68,6 +68,22 @@ public class EffectTests : GameTest
     }
 
     [Fact]
+    public void LimitedEffect_ShownAgain_LivesItsFullTimeAgain()
+    {
+        StartGame();
+        PausedFrame();
+        ScreenEffect effect = ScreenEffectManager.Instance().ShowEffectInPlayerCamera(EGlobalScreenEffect.ReverseIcon);
+        effect.SetLifeType(EScreenEffectLife.LimitTime);
+        effect.SetLifeTime(0.1f);
+        Frames(8);
+        Assert.False(effect.IsLive());
+
+        Assert.Same(effect, ScreenEffectManager.Instance().ShowEffectInPlayerCamera(EGlobalScreenEffect.ReverseIcon));
+        Frames(3);
+        Assert.True(effect.IsLive());
+    }
+
+    [Fact]
     public void Mirror_RefusedWhenRenderTexturesAreOff()
     {
         PlayerSettingsManager.Instance().SetInt("QualityLevel", (int)QualitySettingManager.EQualityLevel.Middle);

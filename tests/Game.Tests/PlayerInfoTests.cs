@@ -216,6 +216,21 @@ public class PlayerInfoTests : GameTest, IPropertyUpdate
         Assert.Equal(2u, Info.GetTotalTime());
     }
 
+    [Fact]
+    public void PlayTimeCarriesTheFractionOfASecondToTheNextCall()
+    {
+        StartGame();
+        Info.UpdateTotalTime();
+        uint before = Info.GetTotalTime();
+        float from = Time.time;
+        for (int i = 0; i < 10; i++)
+        {
+            Frames(54);                   // 0.9 s
+            Info.UpdateTotalTime();
+        }
+        Assert.Equal(before + (uint)Time.time - (uint)from, Info.GetTotalTime());
+    }
+
     private static KeyValuePair<int, int> Pair(int propType, int count)
     {
         return new KeyValuePair<int, int>(propType, count);

@@ -66,8 +66,8 @@ public class RankingTests : ServerTest
         Assert.Equal(2, mListener.mLists.Count);
         Assert.Same(mListener.mLists[0], mListener.mLists[1]);
 
-        // The replay stamped the list afresh: 30 minutes from it.
-        Frames(1, 30 * 60f + 1f);
+        // The replay keeps the list's time: 30 minutes from the first fetch.
+        Frames(1, 60f + 1f);
         Ranker.RequestRankingList();
         Assert.NotNull(G.GameClient_GS);
         Assert.True(FramesUntil(() => mListener.mLists.Count == 3));
@@ -135,6 +135,11 @@ public class RankingTests : ServerTest
         Assert.True(FramesUntil(() => dialog.IsVisible()));
         Assert.Equal(Msg(1301), dialog.mText.GetText());
         Assert.Equal(coins + 1000, WalletManager.Instance().GetCurrMoney());
+
+        // Any other code is a failed claim.
+        dialog.OnButtonClick(dialog.mOKBtn, 0);
+        Ranker.Process_ReceiveRankAward(new G2C_GetRankAward(), 0);
+        Assert.Equal(Msg(1302), dialog.mText.GetText());
     }
 
     [Theory]

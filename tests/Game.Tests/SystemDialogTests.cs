@@ -145,6 +145,19 @@ public class SystemDialogTests : PlayTest
     }
 
     [Fact]
+    public void LoadingBlock_ACancelEndsTheTimeout()
+    {
+        SystemCaller.Instance().CreateLoadingDialog();
+        for (int i = 0; i < 50; i++) SystemCaller.Instance().Update(1f / 60f);
+        SystemCaller.Instance().CancelLoadingDialog();
+        for (int i = 0; i < 1450; i++) SystemCaller.Instance().Update(1f / 60f);
+
+        SystemCaller.Instance().CreateLoadingDialog();
+        for (int i = 0; i < 350; i++) SystemCaller.Instance().Update(1f / 60f);
+        Assert.True(Page<UipSystemBlock>().IsVisible());
+    }
+
+    [Fact]
     public void BackKey_InMenu_PausesAndOffersQuit_CancelResumes()
     {
         DeviceKey("BACK");
@@ -175,8 +188,10 @@ public class SystemDialogTests : PlayTest
         Assert.False(dlg.IsVisible());
     }
 
-    [Fact]
-    public void BackKey_InMatch_OkAbortsTheMatch_AndResumes()
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void BackKey_InMatch_OkAbortsTheMatch_CancelKeepsRacing_BothResume(bool ok)
     {
         Singleton<GameCtrlManager>.Instance().GetDataMainMenu().SetMode(EGameCtrlMode.Rank);
         Assert.True(Singleton<GameCtrlManager>.Instance().BeginNewMatch(new LevelData(), new GameCtrlData()));
@@ -188,11 +203,11 @@ public class SystemDialogTests : PlayTest
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(Msg(1001), dlg.mTitle.GetText());
 
-        dlg.OnButtonClick(dlg.mOKBtn, 0);
+        dlg.OnButtonClick(ok ? dlg.mOKBtn : dlg.mCancelBtn, 0);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(EGameCtrlMode.NotPlaying, Singleton<GameCtrlManager>.Instance().GetCurMode());
-        Assert.Null(Singleton<GameCtrlManager>.Instance().GetCurGameCtrl());
-        Assert.Equal(0, Application.loadedLevel);
+        Assert.Equal(ok ? EGameCtrlMode.NotPlaying : EGameCtrlMode.Rank, Singleton<GameCtrlManager>.Instance().GetCurMode());
+        Assert.Equal(ok, Singleton<GameCtrlManager>.Instance().GetCurGameCtrl() == null);
+        if (ok) Assert.Equal(0, Application.loadedLevel);
     }
 
     [Fact]
