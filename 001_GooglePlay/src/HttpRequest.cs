@@ -17,6 +17,7 @@ public class HttpRequest
     private int mErrorTimes;
     private int mAutoTryTimes;
 	private WWW mWWW;
+	private WWWForm mPostForm;
 
     private ResponesType mResponesType;
 
@@ -118,6 +119,7 @@ public class HttpRequest
 
 		try
         {
+            mPostForm = null;
             mWWW = new WWW(GetRequestUrl());
         }
         catch (System.Exception e)
@@ -158,6 +160,7 @@ public class HttpRequest
                 return false;
             }
 
+            mPostForm = form;
             mWWW = new WWW(PostRequestUrl(), form);
         }
         catch (System.Exception e)
@@ -279,11 +282,11 @@ public class HttpRequest
 	}
 
 	/// <summary>
-	/// A retry rebuilds the WWW from mUrl only, so GET parameters and any POST form are not resent.
+	/// A retry sends the same request as the first try: GET with its parameters, or POST with its form.
 	/// </summary>
 	private void Atom_Begin()
 	{
-		mWWW = new WWW(mUrl);
+		mWWW = null == mPostForm ? new WWW(GetRequestUrl()) : new WWW(PostRequestUrl(), mPostForm);
 
 		mError = false;
 		mDone = false;

@@ -185,14 +185,9 @@ public class ParamTable
         mTable[name] = val;
     }
 
-    /// <summary>
-    /// No try/catch here: a stored string other than "True"/"False" throws FormatException. A
-    /// missing key yields false.
-    /// </summary>
     public bool GetBool(string name)
     {
-        bool val = Convert.ToBoolean(mTable[name]);
-        return val;
+        return GetBool(name, false);
     }
 
     public bool GetBool(string name, bool defaultVal)

@@ -195,15 +195,20 @@ public class FancyTextPiece {
 		_imgRect.y = _Rect.y + (_Rect.height - _imgRect.height) / 2;
 	}
 	
-	/// <summary>
-	/// Shifts only the drawn box; an attached button keeps its old rect.
-	/// </summary>
 	public virtual void IncPosX(int x) {
 		_Rect = new Rect(x+ _Rect.x, _Rect.y, _Rect.width, _Rect.height);
+		_imgRect.x += x;
+		if( _btnCache != null && _btnCache.GetButton() != null) {
+			_btnCache.GetButton().SetRect( _Rect );
+		}
 	}
 	
 	public virtual void IncPosY(int y) {
 		_Rect = new Rect( _Rect.x, _Rect.y + y, _Rect.width, _Rect.height);
+		_imgRect.y += y;
+		if( _btnCache != null && _btnCache.GetButton() != null) {
+			_btnCache.GetButton().SetRect( _Rect );
+		}
 	}
 	
 	public virtual void SetX(int x) {

@@ -236,7 +236,7 @@ public class UiFancyLabel : UiControl {
 			}
 			else if( piece.mLineIndex > curLine ) {
 				AlignPiece( curLine, lineHeight );
-				lineHeight = piece.GetHeight();
+				lineHeight = (int)Mathf.Max(mImageWH.y, piece.GetHeight());
 				curLine = piece.mLineIndex;
 			}
 		}

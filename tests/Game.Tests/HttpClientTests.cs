@@ -14,14 +14,15 @@ using Xunit;
 
 /// <summary>
 /// The test's own HTTP server on 127.0.0.1: /get echoes the query, /post echoes the form body,
-/// /fail answers 500 (counting hits), /hold answers only when released.
+/// /fail answers 500 (counting hits), /flaky answers 500 to every odd hit and echoes method, query
+/// and body to the others, /hold answers only when released.
 /// </summary>
 sealed class LoopbackServer : IDisposable
 {
     private readonly HttpListener mListener = new HttpListener();
     private readonly ManualResetEventSlim mRelease = new ManualResetEventSlim(false);
     public readonly string Url;
-    public int FailHits;
+    public int FailHits, FlakyHits;
 
     public LoopbackServer()
     {
@@ -52,6 +53,8 @@ sealed class LoopbackServer : IDisposable
         if (path == "/get") body = ctx.Request.Url.Query;
         else if (path == "/post") body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
         else if (path == "/fail") { Interlocked.Increment(ref FailHits); ctx.Response.StatusCode = 500; }
+        else if (path == "/flaky" && Interlocked.Increment(ref FlakyHits) % 2 == 1) ctx.Response.StatusCode = 500;
+        else if (path == "/flaky") body = ctx.Request.HttpMethod + ctx.Request.Url.Query + new StreamReader(ctx.Request.InputStream).ReadToEnd();
         else if (path == "/hold") mRelease.Wait(5000);
         try
         {
@@ -159,6 +162,22 @@ public class HttpClientTests : GameTest
     }
 
     [Fact]
+    public void FailedFirstTry_IsRetriedAsTheSameGetOrPost()
+    {
+        List<string> got = new List<string>();
+        foreach (bool post in new[] { false, true })
+        {
+            HttpRequest request = mClient.CreateRequest(mServer.Url + "flaky");
+            request.AddParam("id", 7);
+            request.pAutoTryTimes = 1;
+            request.pRespone = r => got.Add(r.pResponseString);
+            Assert.True(post ? request.BeginPostRequest() : request.BeginGetRequest());
+            Pump(() => got.Count == (post ? 2 : 1));
+        }
+        Assert.Equal(new[] { "GET?id=7", "POSTid=7" }, got);
+    }
+
+    [Fact]
     public void Post_SendsItsForm()
     {
         string echoed = null;
@@ -209,7 +228,7 @@ public class GooglePlayLibraryTests : GameTest
         Assert.Equal(0, table.GetInt("missing", 5));
         Assert.Equal(string.Empty, table.GetString("missing", "d"));
         Assert.True(table.GetBool("bad", true));
-        Assert.Throws<FormatException>(() => table.GetBool("bad"));
+        Assert.False(table.GetBool("bad"));
     }
 
     [Fact]

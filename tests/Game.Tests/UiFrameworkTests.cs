@@ -129,6 +129,32 @@ public class UiFrameworkTests : PlayTest
     }
 
     [Fact]
+    public void FancyLabelLinesAreAtLeastTheImageHigh()
+    {
+        FancyProbe label = new FancyProbe { mImageWH = new Vector2(0, 32) };
+        label.mTextStyle.Add(new FancyStyle());
+        label.SetWidth(100);
+        label.SetFancyText("1#ab\ncd");
+        // Text 20 high in 32-high lines sits 6 below each line's top.
+        Assert.Equal(new[] { 6, 32 }, label.Pieces.ConvertAll(p => p.GetY()).ToArray());
+    }
+
+    [Fact]
+    public void FancyPieceMovedByIncPosTakesItsButtonAndImageAlong()
+    {
+        FancyTextPiece piece = new FancyTextPiece();
+        piece.Init();
+        piece.SetTexture(new Texture2D(4, 4));
+        piece.SetButtonCache(new ButtonCacheData());
+        piece.SetTextureWH(Vector2.zero);
+        piece.SetImagePos(10, 20);
+        piece.IncPosX(5);
+        piece.IncPosY(7);
+        Assert.Equal(new Rect(15, 27, 4, 4), piece.GetClickButton().GetRect());
+        Assert.Equal(new Rect(15, 27, 4, 4), typeof(FancyTextPiece).GetField("_imgRect", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(piece));
+    }
+
+    [Fact]
     public void ClickOnAButtonOfTheTopPageReachesItsOnButtonClick()
     {
         UipTutorialMask mask = (UipTutorialMask)Singleton<UiManager>.Instance().GetUiPage(typeof(UipTutorialMask));
