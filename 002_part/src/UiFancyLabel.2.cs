@@ -198,17 +198,13 @@ public class FancyTextPiece {
 	public virtual void IncPosX(int x) {
 		_Rect = new Rect(x+ _Rect.x, _Rect.y, _Rect.width, _Rect.height);
 		_imgRect.x += x;
-		if( _btnCache != null && _btnCache.GetButton() != null) {
-			_btnCache.GetButton().SetRect( _Rect );
-		}
+		SetX((int)_Rect.x);
 	}
 	
 	public virtual void IncPosY(int y) {
 		_Rect = new Rect( _Rect.x, _Rect.y + y, _Rect.width, _Rect.height);
 		_imgRect.y += y;
-		if( _btnCache != null && _btnCache.GetButton() != null) {
-			_btnCache.GetButton().SetRect( _Rect );
-		}
+		SetY((int)_Rect.y);
 	}
 	
 	public virtual void SetX(int x) {
