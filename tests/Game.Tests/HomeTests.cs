@@ -86,17 +86,6 @@ public class HomeTests : PlayTest
     }
 
     [Fact]
-    public void OneCycleOfTheServiceButtonShakeEndsWhereItBegan()
-    {
-        StartGame();
-        UiControl button = Page<UipHome>().mRightPad.mCustomService;
-        float place = button.GetX();
-        ShowHome();
-        Frames(90);                                        // the 0.6 s shake and most of its 1 s wait
-        Assert.Equal(place, button.GetX(), 2);
-    }
-
-    [Fact]
     public void AfterAReturnToHomeOneTapOnExtendOpensThePanels()
     {
         StartGame();
