@@ -8,7 +8,6 @@ using UnityEngine;
 public class UiMoveBy : UiIntervalAction
 {
 	protected Vector2 mDelta;
-	protected Vector2 mStartPosition;
 	protected float mLastTime;
 
 	public static UiMoveBy Create(float duration, Vector2 delta)
@@ -22,7 +21,6 @@ public class UiMoveBy : UiIntervalAction
 	public override void StartWithTarget(UiControl target)
 	{
 		base.StartWithTarget(target);
-		mStartPosition = target.GetPos();
 		mLastTime = 0f;
 	}
 

@@ -7,6 +7,7 @@ using UnityEngine;
 public class UiMoveTo : UiMoveBy
 {
 	protected Vector2 mEndPosition;
+	protected Vector2 mStartPosition;
 
 	public static new UiMoveTo Create(float duration, Vector2 position)
 	{
@@ -19,6 +20,7 @@ public class UiMoveTo : UiMoveBy
 	public override void StartWithTarget(UiControl target)
 	{
 		base.StartWithTarget(target);
+		mStartPosition = target.GetPos();
 		mDelta = new Vector2(mEndPosition.x - mStartPosition.x, mEndPosition.y - mStartPosition.y);
 	}
 

@@ -53,8 +53,11 @@ sealed class LoopbackServer : IDisposable
         if (path == "/get") body = ctx.Request.Url.Query;
         else if (path == "/post") body = new StreamReader(ctx.Request.InputStream).ReadToEnd();
         else if (path == "/fail") { Interlocked.Increment(ref FailHits); ctx.Response.StatusCode = 500; }
-        else if (path == "/flaky" && Interlocked.Increment(ref FlakyHits) % 2 == 1) ctx.Response.StatusCode = 500;
-        else if (path == "/flaky") body = ctx.Request.HttpMethod + ctx.Request.Url.Query + new StreamReader(ctx.Request.InputStream).ReadToEnd();
+        else if (path == "/flaky")
+        {
+            if (Interlocked.Increment(ref FlakyHits) % 2 == 1) ctx.Response.StatusCode = 500;
+            else body = ctx.Request.HttpMethod + ctx.Request.Url.Query + new StreamReader(ctx.Request.InputStream).ReadToEnd();
+        }
         else if (path == "/hold") mRelease.Wait(5000);
         try
         {
