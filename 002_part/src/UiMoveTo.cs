@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the target from where it is to a position: a move by the offset found when it starts.
+/// Moves the target from where it is to a position: each update sets the point on the way from
+/// where it started, so it ends at the position whatever else moved the target meanwhile.
 /// </summary>
 [System.Serializable]
 public class UiMoveTo : UiMoveBy
@@ -22,6 +23,13 @@ public class UiMoveTo : UiMoveBy
 		base.StartWithTarget(target);
 		mStartPosition = target.GetPos();
 		mDelta = new Vector2(mEndPosition.x - mStartPosition.x, mEndPosition.y - mStartPosition.y);
+	}
+
+	public override void Update(float deltaTime)
+	{
+		if (mTarget == null)
+			return;
+		mTarget.SetPos(mStartPosition.x + mDelta.x * deltaTime, mStartPosition.y + mDelta.y * deltaTime);
 	}
 
 	/// <summary>

@@ -119,6 +119,20 @@ public class HomeTests : PlayTest
     }
 
     [Fact]
+    public void HomeShownAgainWhileItsPadsSlideInRestsThemAtTheirPlaces()
+    {
+        StartGame();
+        UipHome home = ShowHome();
+        home.Hide();
+        Frames(12);                                        // 0.2 s: the slide-in still runs
+        ShowHome();
+        Frames(120);
+        Assert.Equal(Vector2.zero, home.mLeftPad.GetPos());
+        Assert.Equal(Vector2.zero, home.mRightPad.GetPos());
+        Assert.Equal(Vector2.zero, home.mBottomPad.GetPos());
+    }
+
+    [Fact]
     public void TapOnTheShownExchangeButtonOpensTheCdKeyPage()
     {
         StartGame();
