@@ -355,8 +355,8 @@ public class HttpRequest
     }
 
     /// <summary>
-    /// Builds url?k1=v1&amp;k2=v2 in dictionary order with no URL encoding, so values containing
-    /// &amp; or = change the query.
+    /// Builds url?k1=v1&amp;k2=v2 in dictionary order, each key and value URL-encoded, so values
+    /// containing &amp;, = or + reach the server as they are.
     /// </summary>
     private string GetRequestUrl()
     {
@@ -396,9 +396,9 @@ public class HttpRequest
                 sb.Append(PARAM_PAIR_SPLIT);
             }
 
-            sb.Append(key);
+            sb.Append(System.Uri.EscapeDataString(key));
             sb.Append(PARAM_KV_SPLIT);
-            sb.Append(valueStr);
+            sb.Append(System.Uri.EscapeDataString(valueStr));
             
             ++i;
         }

@@ -116,11 +116,14 @@ public class HttpClientTests : GameTest
         HttpRequest request = mClient.CreateRequest(mServer.Url + "get");
         request.AddParam("id", 7);
         request.AddParam("name", "abc");
+        request.AddParam("token", "a+b/c=&d");
         request.pRespone = r => text = r.pIsFinish ? r.pResponseString : "error";
         Assert.True(request.BeginGetRequest());
 
         Pump(() => text != null);
-        Assert.Equal("?id=7&name=abc", text);
+        Assert.StartsWith("?id=7&name=abc&token=", text);
+        // A value with reserved characters reaches the server as it was given.
+        Assert.Equal("a+b/c=&d", System.Web.HttpUtility.ParseQueryString(text)["token"]);
     }
 
     [Fact]
