@@ -310,9 +310,8 @@ public class ChestManager
     // 根据随机数获取宝箱奖品ID
     public virtual int GetRandomReward()
     {
-        // The seed is a sum of date parts, so it is the same for the same second on many days;
-        // e.g. 2000+1+2+3 and 2000+2+1+3 are both 2006.
-        UnityEngine.Random.seed = DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Day + DateTime.Now.Second;
+        // The seed is the clock's tick count, so two draws, even within one second, are seeded apart.
+        UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
         
         float random = UnityEngine.Random.value;
         // Ratios form consecutive bands on [0,1]: with 0.2 and 0.3 the first covers 0–0.2 and the
@@ -348,9 +347,9 @@ public class ChestManager
             string rewardTex = configXml.GetAttrib("rewardTex");
             int rewardExgId = configXml.GetAttrib_Int("rewardExgId");
 
-            // Entries with id 0, or with no child node, are skipped before OutNode, so the loop
-            // stays at the ELEM level.
-            if (!configXml.IntoNode() || rewardId == 0) continue;
+            // Entries with id 0, or with no child node, are skipped without entering a node, so the
+            // loop stays at the ELEM level.
+            if (rewardId == 0 || !configXml.IntoNode()) continue;
             ChestRewardData data = new ChestRewardData();
             data.mRewardId = rewardId;
             data.mMinAngle = minAngle;
@@ -488,8 +487,8 @@ public class ChestManager
     {
         // 记录数据
         mPhoneNumber = obj as string;
-        // Writes the player's phone number to the log.
-        Debug.LogWarning("Phone Number Is " + mPhoneNumber);
+        // The number itself stays out of the log.
+        Debug.LogWarning("Phone Number Is Submitted");
         // 向服务器提交用户联系方式
         ConnectToDo ctod = new ConnectToDo ();
         ctod.mToDo = OnSubmitUserInfoBegin;

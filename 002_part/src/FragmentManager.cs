@@ -116,11 +116,11 @@ public class FragmentManager
 	
 	public virtual void AddFragmentCnt(int cnt)
 	{	
-		// Going below zero is only logged. The uint cast then wraps to a huge count, so callers
-		// must check first.
+		// Going below zero is logged and changes nothing.
 		if(cnt < 0 && (-cnt) > (int)mCurFragmentCnt)
 		{
 			Debug.LogError("AddFragmentCnt error!~");
+			return;
 		}
 		SetCurFragmentCnt((uint)((int)mCurFragmentCnt + cnt));
 	}

@@ -62,8 +62,12 @@ public class MirrorBehaviour : MonoBehaviour
         if (mFilter)
         {
             mFilter.mesh.Clear();
+            Destroy(mFilter.mesh);
             mFilter.mesh = null;
         }
+        // The material made for this mirror goes with it.
+        if (mRenderer)
+            Destroy(mRenderer.sharedMaterial);
     }
     
     public virtual void SetObject(MirrorObject @object)

@@ -177,7 +177,8 @@ public class PlayerInfoManager {
 
 	/// <summary>
 	/// Lowering stops when the count is already zero, and raising stops when it is exactly
-	/// MAX_PROP. The achievement counter only advances for positive additions.
+	/// MAX_PROP; the count is kept within 0..MAX_PROP. The achievement counter only advances for
+	/// positive additions.
 	/// </summary>
 	public void ChestAddition(int add)
 	{
@@ -185,6 +186,8 @@ public class PlayerInfoManager {
 		if(MAX_PROP == mChestCount && 0 < add) return;
 
 		mChestCount += add;
+		if(0 > mChestCount) mChestCount = 0;
+		if(MAX_PROP < mChestCount) mChestCount = MAX_PROP;
 		PlayerSettingsManager.Instance().SetInt(CHEST_COUNT, mChestCount);
 		PlayerSettingsManager.Instance().Save();
 

@@ -814,7 +814,7 @@ public class PlayerRankerManager
 
 	public virtual void LoadIMSICode()
 	{
-		if (String.IsNullOrEmpty(mIMEICode))
+		if (String.IsNullOrEmpty(mIMSICode))
 			SystemCaller.Instance().GetSimCardSubscriberId();
 	}
 

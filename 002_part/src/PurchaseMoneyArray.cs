@@ -50,13 +50,13 @@ public class PurchaseMoneyArray
     }
 
     /// <summary>
-    /// Returns -1 when there is no array or the index is out of range.
+    /// Returns -1 when there is no array, the index is out of range or its entry is empty.
     /// </summary>
     public virtual int GetAction(int index)
     {
         if (arrItem == null) return -1;
 
-        if (index < 0 || index > arrItem.Length - 1) return -1;
+        if (index < 0 || index > arrItem.Length - 1 || arrItem[index] == null) return -1;
 
         return arrItem[index].mAction;
     }

@@ -336,19 +336,22 @@ public class UiFancyLabel : UiControl {
 			string endStr = string.Empty;
 			int i=0;
 			// Finds the first prefix that reaches the width; i is then the count of characters
-			// that stay on this line.
+			// that stay on this line. At the start of a line at least one stays, so the rest gets
+			// shorter even where the width holds no character.
 			for( ;i<text.Length;++i) {
 				tmpStr = text.Substring(0,1+i);
 				if( piece.CalcContainSize(tmpStr).x + mNextPos.x >=GetWidth()) {
 					break;
 				}
 			}
+			if( i == 0 && mNextPos.x == 0)
+				i = 1;
 			
 			tmpStr = text.Substring(0, i);
 			endStr = text.Substring(i);
 			
-			// If not even one character fits, only a line break is made, and with a null piece y
-			// does not advance, so the next line overlaps vertically.
+			// If not even one character fits after the text before it, only a line break is made,
+			// and with a null piece y does not advance, so the next line overlaps vertically.
 			if( i == 0) {
 				LineFeed(null);
 			} else {
@@ -400,7 +403,7 @@ public class UiFancyLabel : UiControl {
 				
 				curListNo = i;
 				width = mTextPieces[i].GetWidth();
-				curLine ++;
+				curLine = mTextPieces[i].mLineIndex;
 			}
 		}
 	}

@@ -30,6 +30,8 @@ public class UiNewMapBox : UiControl
 		
 		mMapName = new UiLabel(other.mMapName);
 		mRaceTime = new UiTimeCount(other.mRaceTime);
+		for (int i = 0; i < mRaceStar.Length; i++)
+			mRaceStar[i] = new UiBox(other.mRaceStar[i]);
 		mCareerLogo = new UiBox(other.mCareerLogo);
 	}
 	

@@ -26,6 +26,7 @@ public class UiRootStage : UiControl
 		int i = Mathf.Min(mStar.Length, other.mStar.Length);
 		for (int j=0; j<i; j++)
 			mStar[j] = new UiBox(other.mStar[j]);
+		mStageBtn = new UiButton(other.mStageBtn);
 	}
 
 	public override void CreateChild()

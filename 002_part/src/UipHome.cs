@@ -283,6 +283,7 @@ public class UipHome : UiPageIReadyGo,
 		else
 		{
 			HideRank();
+			mBottomPad.mStationsLock.Hide();
 		}
 	}
 	
@@ -438,9 +439,8 @@ public class UipHome : UiPageIReadyGo,
 		switch (propType)
 		{
 			case 5:
-				// Property type 5 writes the raw count without the 99+ cap or the visibility
-				// update that ReFlashChest does.
-				mExtentRightContainer.mChestCount.SetText(count.ToString());
+				// Property type 5 is the chest count: its badge and the extend badge are refreshed.
+				OnRefreshChest();
 				break;	
 		}
 	}
@@ -873,7 +873,9 @@ public class UipHome : UiPageIReadyGo,
 	
 	public override void OnPageHidden()
 	{
-		mCarView.Show();
+		// As OnShow, the car view is shown only for a car the player owns.
+		if (GarageManager.Instance().IsBuyCar(mSelecetCarId))
+			mCarView.Show();
 	}
 	
 	public override void OnPageShowed()

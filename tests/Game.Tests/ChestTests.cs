@@ -201,7 +201,13 @@ public class ChestTests : ServerTest
         Assert.Equal("ShowNumEditDialog", UnityPlayer.mOpenDialog);
         UnityPlayer.TypeText("13800138000");
         Assert.Equal("13800138000", submit.mPhone.mContext.GetText());
-        submit.OnButtonClick(submit.mOKBtn, 0);
+        // The number goes to the server, not to the log.
+        System.IO.TextWriter console = System.Console.Out;
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        try { submit.OnButtonClick(submit.mOKBtn, 0); }
+        finally { System.Console.SetOut(console); }
+        Assert.DoesNotContain("13800138000", log.ToString());
 
         Assert.False(submit.IsVisible());
         Assert.True(FramesUntil(() => mListener.mUpload == 1));

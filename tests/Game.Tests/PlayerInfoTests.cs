@@ -154,6 +154,15 @@ public class PlayerInfoTests : GameTest, IPropertyUpdate
     }
 
     [Fact]
+    public void FragmentCount_TakingMoreThanItHoldsChangesNothing()
+    {
+        FragmentManager.Instance().Initialize();
+        FragmentManager.Instance().AddFragmentCnt(5);
+        FragmentManager.Instance().AddFragmentCnt(-6);
+        Assert.Equal(5u, FragmentManager.Instance().GetCurFragmentCnt());
+    }
+
+    [Fact]
     public void GiftBags_GrantTheirPropsCarAndCharacter()
     {
         Start();

@@ -179,6 +179,8 @@ public class RankingTests : ServerTest
     public void FirstLoginGetsTheSimCodeForListeners_AnEmptyOneTellsNone(string imsi)
     {
         HotBloodRacing.Instance().mIMSI = imsi;
+        // The device id, read first, does not stand in for the SIM code.
+        Ranker.GetIMEICode();
 
         FirstManager.Instance().FirstLoadToDo();
 

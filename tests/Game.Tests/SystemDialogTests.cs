@@ -137,10 +137,10 @@ public class SystemDialogTests : PlayTest
         UipSystemBlock block = Page<UipSystemBlock>();
         Assert.True(block.IsVisible());
 
-        // SystemCaller.Update counts one fixed step (0.02 s) per call.
-        for (int i = 0; i < 1700; i++) SystemCaller.Instance().Update(1f / 60f);
+        // SystemCaller.Update counts the frame time it is given: 35 s is 2100 frames at 60 a second.
+        for (int i = 0; i < 2090; i++) SystemCaller.Instance().Update(1f / 60f);
         Assert.True(block.IsVisible());
-        for (int i = 0; i < 100; i++) SystemCaller.Instance().Update(1f / 60f);
+        for (int i = 0; i < 20; i++) SystemCaller.Instance().Update(1f / 60f);
         Assert.False(block.IsVisible());
     }
 

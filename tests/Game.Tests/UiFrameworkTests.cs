@@ -140,6 +140,25 @@ public class UiFrameworkTests : PlayTest
     }
 
     [Fact]
+    public void FancyLabelWrapsWhereNoCharacterFitsAndCentresEachLinePastAnEmptyOne()
+    {
+        // Narrower than a character: one character a line.
+        FancyProbe narrow = new FancyProbe();
+        narrow.mTextStyle.Add(new FancyStyle());
+        narrow.SetWidth(5);
+        narrow.SetFancyText("1#ab");
+        Assert.Equal(new[] { "a", "b" }, narrow.Pieces.ConvertAll(p => p.GetText()).ToArray());
+
+        // The last line holds two pieces, 21 wide each: together they are centred in 100.
+        FancyProbe label = new FancyProbe { mCenterText = true };
+        label.mTextStyle.Add(new FancyStyle());
+        label.SetWidth(100);
+        label.SetFancyText("1#ab\n\ncd1#ef");
+        Assert.Equal(new[] { 0, 2, 2 }, label.Pieces.ConvertAll(p => p.mLineIndex).ToArray());
+        Assert.Equal(new[] { 39, 29, 50 }, label.Pieces.ConvertAll(p => p.GetX()).ToArray());
+    }
+
+    [Fact]
     public void FancyPieceMovedByIncPosTakesItsButtonAndImageAlong()
     {
         FancyTextPiece piece = new FancyTextPiece();
@@ -307,6 +326,11 @@ public class UiFrameworkTests : PlayTest
         page.mRightPad.mGiftList.AddControl(new UiMapBox(source));
         page.mRightPad.mGiftList.AutoCaclContainRect();
         Assert.Equal(new Rect(0, 0, 50, 90), page.mRightPad.mGiftList.GetContainRect());
+        // Copies keep every part: the new map box its stars, the stage its button.
+        UiNewMapBox mapCopy = new UiNewMapBox(page.mNewMapBox);
+        mapCopy.ChangeMapData(new UiMapBoxData { mStarCount = 2 });
+        Assert.Equal(new[] { true, true, false }, System.Array.ConvertAll(mapCopy.mRaceStar, s => s.IsVisible()));
+        Assert.NotNull(new UiRootStage(page.mRootStage).mStageBtn);
 
         for (int i = 0; i < 3; i++)
         {
